@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Level data stored in PlayerPrefs under keys numbered 1 to 12, such as "level3", "levelStars3"
+/// and "levelRecord3".
+/// </summary>
+public class DataKeeper : MonoBehaviour {
+
+    public DataKeeper()
+    {
+
+    }
+
+    /// <summary>
+    /// Loaders return 12 values where index i holds level i+1. A level that was never saved reads
+    /// as 0.
+    /// </summary>
+    public int[] LoadOpenLevels()
+    {
+        int[] array = new int[12];
+        for (int i = 1; i < 13; i++)
+        {
+            string str = "level" + i;
+            array[i - 1] = PlayerPrefs.GetInt(str, 0);
+        }
+        return array;
+    }
+
+    public int[] LoadStarsCount()
+    {
+        int[] array = new int[12];
+        for (int i = 1; i < 13; i++)
+        {
+            string str = "levelStars" + i;
+            array[i - 1] = PlayerPrefs.GetInt(str, 0);
+        }
+        return array;
+    }
+
+    public int[] LoadLevelRecord()
+    {
+        int[] array = new int[12];
+        for (int i = 1; i < 13; i++)
+        {
+            string str = "levelRecord" + i;
+            array[i - 1] = PlayerPrefs.GetInt(str,0);
+        }
+        return array;
+    }
+
+    /// <summary>
+    /// Save methods take the 1-based level number and do not check its range.
+    /// </summary>
+    public void SaveOpenLevel(int number)
+    {
+        string str = "level" + number;
+        PlayerPrefs.SetInt(str, 1);
+    }
+
+    public void SaveStarsCount(int number, int stars)
+    {
+        string str = "levelStars" + number;
+        PlayerPrefs.SetInt(str, stars);
+    }
+
+    public void SaveLevelRecord(int number, int record)
+    {
+        string str = "levelRecord" + number;
+        PlayerPrefs.SetInt(str, record);
+    }
+
+
+}
