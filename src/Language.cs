@@ -1,0 +1,7 @@
+/// <summary>
+/// The languages Localizator holds tables for.
+/// </summary>
+public enum Language {
+	RUS,
+	ENG
+}
