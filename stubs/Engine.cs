@@ -22,6 +22,7 @@ namespace UnityEngine
         public static bool quit;
         public static TextWriter Out = Console.Out;
         public static readonly List<string> Printed = new List<string>();
+        public static List<GameObject> Objects => objects.ToList();
 
         public static void Print(string line)
         {

@@ -161,7 +161,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy || go.name != parts[parts.Length - 1]) continue;
                 Transform t = go.transform;
                 int i = parts.Length - 2;
-                while (i >= 0 && t.parent != null && t.parent.name == parts[i]) { t = t.parent; i--; }
+                while (i >= 0 && t.parent != null && t.parent.gameObject.name == parts[i]) { t = t.parent; i--; }
                 if (i < 0) return go;
             }
             return null;

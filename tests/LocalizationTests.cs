@@ -1,0 +1,33 @@
+using UnityEngine;
+using Xunit;
+
+public class LocalizationTests : GameTest
+{
+    [Theory]
+    [InlineData(SystemLanguage.Russian, "Уровень 1", "Овен")]
+    [InlineData(SystemLanguage.English, "Level 1", "Aries")]
+    [InlineData(SystemLanguage.German, "Level 1", "Aries")]
+    public void Job6_TextsFollowThePhoneLanguage(SystemLanguage language, string number, string name)
+    {
+        Launch(language);
+        Run("load Select", "wait 0.1");
+        string screen = Show();
+        Assert.Contains("LevelNumber: text \"" + number + "\"", screen);
+        Assert.Contains("LevelName: text \"" + name + "\"", screen);
+    }
+
+    [Fact]
+    public void Job6_SpritesFollowThePhoneLanguage()
+    {
+        Launch(SystemLanguage.Russian);
+        Run("wait 0.1");
+        Assert.Contains("Canvas/Play: sprite Images/btn_start_ru", Show());
+    }
+
+    [Fact]
+    public void Job6_AMissingKeyGivesAnEmptyText()
+    {
+        Launch();
+        Assert.Equal("", Localizator.GetTextValue("no such key"));
+    }
+}
