@@ -338,9 +338,9 @@ public class MenuController : MonoBehaviour
                     currentAttemptsForCompany++;
                     PlayerPrefs.SetInt("attemptsInCompany", currentAttemptsForCompany);
                 }
-                // Not an else: this is reached only when day was already 6 before the block above,
-                // because a day of 5 becomes 6 there and must not be bumped again here.
-                if (day == 6)
+                // An else: a day of 5 becomes 6 above and is stored and shown; only a day that was
+                // already 6 steps to 7 here.
+                else if (day == 6)
                 {
                     day++;
                     PlayerPrefs.SetInt("Day", day);

@@ -24,6 +24,16 @@ public class LocalizationTests : GameTest
         Assert.Contains("Canvas/Play: sprite Images/btn_start_ru", Show());
     }
 
+    [Theory]
+    [InlineData(SystemLanguage.Russian, "Images/btn_advert_2_ru")]
+    [InlineData(SystemLanguage.English, "Images/btn_advert_2_eng")]
+    public void Job6_TheOffersNoButtonIsInThePhoneLanguage(SystemLanguage language, string sprite)
+    {
+        Launch(language, prefs: Round.NoTutorials);
+        Run("load Game", "wait 7");
+        Assert.Contains("Canvas/AdsPanel/No: sprite " + sprite, Show());
+    }
+
     [Fact]
     public void Job6_AMissingKeyGivesAnEmptyText()
     {
