@@ -18,6 +18,34 @@ public abstract class GameTest
         player.Start();
     }
 
+    // A round of the Game scene, tutorials seen.
+    protected void StartRound(int level = 1, int diff = 1, bool online = true, Action prefs = null)
+    {
+        Launch(online: online, prefs: () =>
+        {
+            Round.NoTutorials();
+            PlayerPrefs.SetInt("playingLevel", level);
+            PlayerPrefs.SetInt("diff", diff);
+            prefs?.Invoke();
+        });
+        Run("load Game");
+    }
+
+    // A visit to Select, its tutorial seen.
+    protected void OpenSelect(Action prefs = null)
+    {
+        Launch(prefs: () =>
+        {
+            PlayerPrefs.SetInt("SelectTutorial", 1);
+            prefs?.Invoke();
+        });
+        Run("load Select", "wait 0.1");
+    }
+
+    protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+    protected static string Log => string.Join("\n", Engine.Printed);
+
     protected void Run(params string[] lines) => player.Run(lines);
 
     // The lines printed while the given input runs.

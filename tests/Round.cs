@@ -9,4 +9,40 @@ public static class Round
         PlayerPrefs.SetInt("activeS", 0);
         PlayerPrefs.SetInt("activeT", 0);
     }
+
+    public static GameProcess Process => GameObject.Find("GameProcess")?.GetComponent<GameProcess>();
+
+    public static GameObject Figure => GameObject.FindGameObjectWithTag("figure");
+
+    public static string Shape(GameObject figure) => figure.name.Replace("(Clone)", "");
+
+    public static bool Offered => GameObject.Find("Canvas/AdsPanel") != null;
+
+    // What the player does for a gesture: a knock on the back, a finger in the middle, or nothing.
+    public static string[] Gesture(string gesture) => gesture switch
+    {
+        "knock" => new[] { "accel 0 0.4 -1", "wait 0.1", "accel 0 0 -1" },
+        "finger" => new[] { "tap 360 640" },
+        _ => new[] { "wait 0.2" },
+    };
+
+    public static string Right(string shape) => shape == "square" ? "knock" : shape == "circle" ? "finger" : "nothing";
+
+    // Answers each new figure right until the score is reached, or until a figure of the given
+    // shape falls, which is left unanswered.
+    public static void Play(Player player, int score = int.MaxValue, string until = null, float seconds = 300)
+    {
+        GameObject answered = null;
+        for (float t = 0; t < seconds && Process != null && Process.score < score && !Offered; t += 0.1f)
+        {
+            GameObject figure = Figure;
+            if (figure != null && figure != answered)
+            {
+                if (Shape(figure) == until) return;
+                answered = figure;
+                player.Run(Gesture(Right(Shape(figure))));
+            }
+            else player.Run("wait 0.1");
+        }
+    }
 }
