@@ -17,7 +17,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = new Color(1, 1, 1);
-        public bool enabled = true;
     }
 
     public class AudioSource : Behaviour
@@ -62,8 +61,6 @@ namespace UnityEngine
         }
 
         public void SetFloat(string parameter, float value) => floats[parameter] = value;
-
-        public float GetFloat(string parameter) => floats.TryGetValue(parameter, out float v) ? v : 0;
 
         public void StopPlayback() { }
 

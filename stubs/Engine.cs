@@ -111,7 +111,6 @@ namespace UnityEngine
         public static void Frame(float seconds = 1f / 60f)
         {
             frame++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.time += Time.deltaTime;
             foreach (MonoBehaviour mb in Live<MonoBehaviour>())

@@ -59,7 +59,6 @@ namespace UnityEngine
         private static System.Random random = new System.Random(1);
         public static void InitState(int seed) => random = new System.Random(seed);
         public static int Range(int min, int max) => min >= max ? min : random.Next(min, max);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public enum KeyCode { None, Escape }
