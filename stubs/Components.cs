@@ -52,7 +52,7 @@ namespace UnityEngine
         public void AddClip(string state, float length, string speedParameter, params (float time, string method)[] events) =>
             clips[state] = new Clip { length = length, speedParameter = speedParameter, events = events };
 
-        internal override void CopiedFrom(Component original) => floats = new Dictionary<string, float>(floats);
+        internal override void CopiedFrom() => floats = new Dictionary<string, float>(floats);
 
         public void Play(string stateName)
         {

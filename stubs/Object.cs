@@ -178,7 +178,7 @@ namespace UnityEngine
             {
                 var cc = (Component)c.Copy();
                 cc.go = copy;
-                cc.CopiedFrom(c);
+                cc.CopiedFrom();
                 map[c] = cc;
                 copy.components.Add(cc);
             }
@@ -209,7 +209,7 @@ namespace UnityEngine
         public Transform transform => go.transform;
         public T GetComponent<T>() => go.GetComponent<T>();
         public T[] GetComponents<T>() => go.GetComponents<T>();
-        internal virtual void CopiedFrom(Component original) { }
+        internal virtual void CopiedFrom() { }
     }
 
     public class Behaviour : Component
@@ -223,7 +223,7 @@ namespace UnityEngine
         internal bool awoken, started;
         internal List<Coroutine> routines = new List<Coroutine>();
 
-        internal override void CopiedFrom(Component original)
+        internal override void CopiedFrom()
         {
             awoken = started = false;
             routines = new List<Coroutine>();
