@@ -461,9 +461,9 @@ public class GameProcess : MonoBehaviour {
     /// </summary>
     public void stateChecker()
     {
-        // While a loss is being handled, the figure and gesture are frozen. GetCurrentObjects also
-        // overwrites MaxFigures with the generator's figuresMax.
-        if (!firstCall) {
+        // While a loss is being handled outside the tutorial, the figure and gesture are frozen.
+        // GetCurrentObjects also overwrites MaxFigures with the generator's figuresMax.
+        if (!firstCall || tutorialActive) {
             GetCurrentObjects();
             currentAction = accelerometer.GetComponent<Gyroscop>().GetAction();
         }
@@ -807,7 +807,6 @@ public class GameProcess : MonoBehaviour {
     public void Back()
     {
         googleAds.GetComponent<adsController>().countADS += 1;
-        Time.timeScale = 1f;
 
         if (buffer13 == 13)
         {
@@ -820,6 +819,7 @@ public class GameProcess : MonoBehaviour {
         googleAds.GetComponent<adsController>().ShowAds("Game");
         if (googleAds.GetComponent<adsController>().ads % 2 != 0)
         {
+            Time.timeScale = 1f;
             SceneManager.LoadScene("Select");
         }
     }

@@ -133,9 +133,9 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 					object1.GetComponent<SpriteRenderer> ().sprite = circleWhite; 
 					int rndColor2 = UnityEngine.Random.Range (0, 7); 
 					// Steps forward through the seven colours, wrapping after 6, until the colour
-					// differs from futureColor.
+					// differs from the camera's background.
 					for (int i = 0; i < colors.Length; i++) {
-						if (object1.GetComponent<objectBehaviour> ().futureColor.Equals (colors [rndColor2])) {
+						if (((Color32)cam.GetComponent<Camera> ().backgroundColor).Equals (colors [rndColor2])) {
 							rndColor2++;
 							if (rndColor2 > 6)
 								rndColor2 = 0;
@@ -165,7 +165,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 					object1.GetComponent<SpriteRenderer> ().sprite = squareWhite; 
 					int rndColor2 = UnityEngine.Random.Range (0, 7); 
 					for (int i = 0; i < colors.Length; i++) {
-						if (object1.GetComponent<objectBehaviour> ().futureColor.Equals (colors [rndColor2])) {
+						if (((Color32)cam.GetComponent<Camera> ().backgroundColor).Equals (colors [rndColor2])) {
 							Debug.Log ("rainbow changed");
 							rndColor2++;
 							if (rndColor2 > 6)

@@ -135,9 +135,9 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 					object1.GetComponent<SpriteRenderer> ().sprite = circleWhite;
 					int rndColor = UnityEngine.Random.Range (0, 7);
 					// Walks the seven colours, wrapping after index 6, so the new colour differs
-					// from futureColor.
+					// from the camera's background.
 					for (int i = 0; i < colors.Length; i++) {
-						if (object1.GetComponent<objectBehaviour> ().futureColor.Equals (colors [rndColor])) {
+						if (((Color32)cam.GetComponent<Camera> ().backgroundColor).Equals (colors [rndColor])) {
 							Debug.Log ("change rainbow");
 							rndColor++;
 							if (rndColor > 6)
@@ -168,7 +168,7 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 					object1.GetComponent<SpriteRenderer> ().sprite = squareWhite;
 					int rndColor = UnityEngine.Random.Range (0, 7);
 					for (int i = 0; i < colors.Length; i++) {
-						if (object1.GetComponent<objectBehaviour> ().futureColor.Equals (colors [rndColor])) {
+						if (((Color32)cam.GetComponent<Camera> ().backgroundColor).Equals (colors [rndColor])) {
 							rndColor++;
 							if (rndColor > 6)
 								rndColor = 0;

@@ -50,9 +50,6 @@ public class ResultController : MonoBehaviour
             }
             readyText.transform.SetParent(field.transform, false);
         }
-        // finalScore is reset after it has been shown, so Share sends the value it holds at the
-        // time of the call.
-        finalScore = 0;
         // A scrollbar value of 1 puts the list at the top.
         scroll.GetComponent<Scrollbar>().value = 1;
     }

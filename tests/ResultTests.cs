@@ -16,7 +16,7 @@ public class ResultTests : GameTest
         string printed = Printed("press Canvas/Share");
         Assert.Contains("Android: com.unity3d.player.UnityPlayer.currentActivity.startActivity(android.content.Intent "
             + "setAction(android.content.Intent.ACTION_SEND) setType(text/plain) "
-            + "putExtra(android.content.Intent.EXTRA_SUBJECT, #Apprank) putExtra(android.content.Intent.EXTRA_TEXT, My high score in: 0))", printed);
+            + "putExtra(android.content.Intent.EXTRA_SUBJECT, #Apprank) putExtra(android.content.Intent.EXTRA_TEXT, My high score in: 42))", printed);
     }
 
     [Theory]

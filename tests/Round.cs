@@ -29,8 +29,8 @@ public static class Round
     public static string Right(string shape) => shape == "square" ? "knock" : shape == "circle" ? "finger" : "nothing";
 
     // Answers each new figure right until the score is reached, or until a figure of the given
-    // shape falls, which is left unanswered.
-    public static void Play(Player player, int score = int.MaxValue, string until = null, float seconds = 300)
+    // shape falls, which is left unanswered. Each new figure is first handed to seen.
+    public static void Play(Player player, int score = int.MaxValue, string until = null, float seconds = 300, System.Action<GameObject> seen = null)
     {
         GameObject answered = null;
         for (float t = 0; t < seconds && Process != null && Process.score < score && !Offered; t += 0.1f)
@@ -38,6 +38,7 @@ public static class Round
             GameObject figure = Figure;
             if (figure != null && figure != answered)
             {
+                seen?.Invoke(figure);
                 if (Shape(figure) == until) return;
                 answered = figure;
                 player.Run(Gesture(Right(Shape(figure))));

@@ -189,6 +189,24 @@ public class RoundTests : GameTest
         Assert.Null(GameObject.Find("Canvas/PausePanel"));
     }
 
+    [Fact]
+    public void Job20_BackStaysPausedUntilTheAdvertCountLetsItLeave()
+    {
+        StartRound();
+        Run("wait 5");
+        GameObject figure = Round.Figure;
+        Run("press Canvas/Pause", "press Canvas/PausePanel/Back", "wait 3");
+        Assert.Equal("Game", Scene);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(Round.Figure == figure);
+        Assert.False(Round.Offered);
+        Run("press Canvas/PausePanel/Back", "wait 0.1");
+        Assert.Equal(0, Time.timeScale);
+        Run("press Canvas/PausePanel/Back", "wait 0.1");
+        Assert.Equal("Select", Scene);
+        Assert.Equal(1, Time.timeScale);
+    }
+
     [Theory]
     [InlineData("press Canvas/Pause", "press Canvas/PausePanel/Restart", "Game")]
     [InlineData("press Canvas/Pause", "press Canvas/PausePanel/Home", "Startscreen 2")]
@@ -222,6 +240,23 @@ public class RoundTests : GameTest
         Assert.False(Round.Offered);
         Assert.Equal(figures, Round.Process.score);
         Assert.Equal(level >= 6, GameObject.Find("Main Camera/BackgroundUnder6Level") != null);
+    }
+
+    [Fact]
+    public void Job21_OnLevelSixEachFigureDiffersFromTheBackgroundItFallsOn()
+    {
+        StartRound(6);
+        // Under this seed a colour roll lands on the background's colour.
+        UnityEngine.Random.InitState(2);
+        var camera = Find<Camera>("Main Camera");
+        int coloured = 0;
+        Round.Play(player, 12, seen: figure =>
+        {
+            if (!figure.GetComponent<objectBehaviour>().colorDependeny) return;
+            coloured++;
+            Assert.NotEqual(((Color32)camera.backgroundColor).ToString(), ((Color32)figure.GetComponent<SpriteRenderer>().color).ToString());
+        });
+        Assert.True(coloured >= 8);
     }
 
     [Fact]
@@ -284,6 +319,26 @@ public class RoundTests : GameTest
         Assert.False(Find<Image>("Canvas/TutorialWindow").enabled);
         Run("wait 2");
         Assert.Equal(1, Round.Process.score);
+    }
+
+    [Fact]
+    public void Job24_AWrongGestureOnTheSquaresHintDoesNotHoldIt()
+    {
+        Launch(prefs: () =>
+        {
+            Round.NoTutorials();
+            PlayerPrefs.SetInt("activeC", 1);
+            PlayerPrefs.SetInt("playingLevel", 1);
+        });
+        Run("load Game", "wait 4");
+        Round.Play(player, until: "square");
+        Run("wait 9");
+        Assert.True(Find<Image>("Canvas/TutorialWindow").enabled);
+        int score = Round.Process.score;
+        Run(Round.Gesture("finger"));
+        Assert.Contains("Move getted", Printed(Round.Gesture("knock")));
+        Run("wait 2");
+        Assert.Equal(score + 1, Round.Process.score);
     }
 
     [Fact]
