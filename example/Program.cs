@@ -4,6 +4,7 @@ using System;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
@@ -96,8 +97,9 @@ public class Player
     static void Press(string path)
     {
         Button button = GameObject.Find(path)?.GetComponent<Button>();
-        if (button == null) Engine.Print("no button " + path);
-        else button.onClick.Invoke();
+        if (button == null) { Engine.Print("no button " + path); return; }
+        GameObject.Find("EventSystem").GetComponent<EventSystem>().Click(button);
+        Frames(1);
     }
 
     public static string PathOf(GameObject go) =>

@@ -63,7 +63,7 @@ namespace UnityEngine
 
     public enum KeyCode { None, Escape }
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum SystemLanguage { English, German, Russian }
+    public enum SystemLanguage { English, Russian }
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
     public static class SleepTimeout

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI package and its events.
+// Stand-in for Unity's UI package, its events and the EventSystem that delivers clicks.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -44,6 +44,24 @@ namespace UnityEngine.Events
         public void Invoke()
         {
             foreach (UnityAction action in listeners.ToArray()) Engine.Call(() => action());
+        }
+    }
+}
+
+namespace UnityEngine.EventSystems
+{
+    // Delivers the clicks made since the last frame in its own Update, as Unity's does.
+    public class EventSystem : MonoBehaviour
+    {
+        private readonly List<UI.Button> clicks = new List<UI.Button>();
+
+        public void Click(UI.Button button) => clicks.Add(button);
+
+        void Update()
+        {
+            UI.Button[] pending = clicks.ToArray();
+            clicks.Clear();
+            foreach (UI.Button button in pending) button.onClick.Invoke();
         }
     }
 }

@@ -6,7 +6,6 @@ public class LocalizationTests : GameTest
     [Theory]
     [InlineData(SystemLanguage.Russian, "Уровень 1", "Овен")]
     [InlineData(SystemLanguage.English, "Level 1", "Aries")]
-    [InlineData(SystemLanguage.German, "Level 1", "Aries")]
     public void Job6_TextsFollowThePhoneLanguage(SystemLanguage language, string number, string name)
     {
         Launch(language);

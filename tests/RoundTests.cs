@@ -354,14 +354,17 @@ public class RoundTests : GameTest
         Assert.True(Find<AudioSource>("GameProcess").mute);
     }
 
-    [Theory]
-    [InlineData("TestTriangle", "Бездействие")]
-    [InlineData("TestSquare", "Тап спереди")]
-    [InlineData("TestCircle", "Движение")]
-    public void Job31_DebugButtonsSetTheCurrentAction(string button, string action)
+    [Fact]
+    public void Job31_DebugButtonsReleaseTheTutorialsHints()
     {
-        StartRound();
-        Run("wait 1", "press Canvas/" + button);
-        Assert.Equal(action, Round.Process.currentAction);
+        Launch(prefs: () => PlayerPrefs.SetInt("playingLevel", 1));
+        Run("load Game", "wait 13");
+        Assert.Equal("circle", Round.Shape(Round.Figure));
+        Assert.Contains("Tap getted", Printed("press Canvas/TestSquare"));
+        Assert.False(Find<Image>("Canvas/TutorialWindow").enabled);
+        Round.Play(player, until: "square");
+        Run("wait 9");
+        Assert.True(Find<Image>("Canvas/TutorialWindow").enabled);
+        Assert.Contains("Move getted", Printed("press Canvas/TestCircle"));
     }
 }

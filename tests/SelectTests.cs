@@ -59,6 +59,18 @@ public class SelectTests : GameTest
         Assert.Equal(2, PlayerPrefs.GetInt("playingLevel"));
     }
 
+    [Fact]
+    public void Job25_TheSelectButtonsPlayAClick()
+    {
+        OpenSelect(Open(2));
+        Run("wait 1");
+        string printed = Printed("press Canvas/Right", "wait 1");
+        Assert.Contains("Canvas/LevelNumber: text \"Level 2\"", Show());
+        printed += Printed("press Canvas/Left", "wait 1");
+        Assert.Contains("Canvas/LevelNumber: text \"Level 1\"", Show());
+        Assert.Equal(2, printed.Split("Click Played").Length - 1);
+    }
+
     [Theory]
     [InlineData(1, "swipe 100 640 600 640", 12, "38.50")]
     [InlineData(12, "swipe 600 640 100 640", 1, "0.00")]
