@@ -173,12 +173,12 @@ public class GameProcess : MonoBehaviour {
 
         
         // Analytics is looked up lazily because it lives on a different object. The event fires
-        // only on the frame the lookup happens, and only when the stored level is 13.
+        // only on the frame the lookup finds it, and only when the stored level is 13.
         if (analytics == null)
         {
             analytics = FindObjectOfType<GoogleAnalyticsV4>();
 
-            if (PlayerPrefs.GetInt("playingLevel", 1) == 13) {
+            if (analytics != null && PlayerPrefs.GetInt("playingLevel", 1) == 13) {
                 analytics.LogEvent(new EventHitBuilder()
                       .SetEventCategory("Реклама Unity")
                       .SetEventAction("Отказ"));
@@ -316,6 +316,7 @@ public class GameProcess : MonoBehaviour {
         if (pausePanel.activeSelf)
         {
             accelerometer.GetComponent<Gyroscop>().enabled = false;
+            timeUp = false;
         }
         else
         {
@@ -340,7 +341,8 @@ public class GameProcess : MonoBehaviour {
         if (timeForReswipe < 0)
         {
             accelerometer.GetComponent<Gyroscop>().enabled = true;
-            timeUp = false;
+            // Spent until the next pause, so the disables at a win or a loss stay.
+            timeForReswipe = float.MaxValue;
         }
 
     }
@@ -826,7 +828,7 @@ public class GameProcess : MonoBehaviour {
 
     /// <summary>
     /// This is called when the retry offer is refused. Marathon mode leaves at once. Endless mode
-    /// saves the score as the record, plays the figure's lose animation and leaves after 3 s.
+    /// saves a higher score as the record, plays the figure's lose animation and leaves after 3 s.
     /// </summary>
     public void AdsNo()
     {
@@ -848,9 +850,11 @@ public class GameProcess : MonoBehaviour {
             });
             print("level13close");
 
-            // This overwrites the stored record with the current score, whether or not it is
-            // higher.
-            PlayerPrefs.SetInt("record13Level", score);
+            // Only a higher score replaces the stored record.
+            if (score > PlayerPrefs.GetInt("record13Level", 0))
+            {
+                PlayerPrefs.SetInt("record13Level", score);
+            }
 
             GameObject.FindGameObjectWithTag("figure").GetComponent<Animator>().Play("lose");
             StartCoroutine(OnWin13Transition());

@@ -84,9 +84,9 @@ public class Gyroscop : MonoBehaviour {
                 Mathf.Abs(prevoiusValuez - acceleration.z ) <  sensitivity2 )
                 {
                     // Вычисление ускорения полной акселорометра
-                    deltaAccel = Input.acceleration - deltaAccel;
-                    // deltaAccel is the raw, unscaled value and builds up from frame to frame, so
-                    // this threshold is on the 1g scale rather than the ×1000 scale.
+                    deltaAccel = (acceleration - new Vector3(prevoiusValuex, prevoiusValuey, prevoiusValuez)) / 1000;
+                    // deltaAccel is the unscaled change since the last frame, so this threshold
+                    // is on the 1g scale rather than the ×1000 scale.
                     if(deltaAccel.z < 0.2f) {
                         modificatorAction = 2;
                         // A held tap keeps its text, so a movement cannot overwrite it.
@@ -103,7 +103,7 @@ public class Gyroscop : MonoBehaviour {
                     Action="Бездействие";
                 }
             }
-            else 
+            else if (stoper==false)
             {
                 Action="Бездействие";
             }

@@ -12,6 +12,7 @@ public class RewardWindow : MonoBehaviour {
     public GameObject accept;
     public int currentDay;
     public int currentCoins;
+    private bool shifted;
 
 	/// <summary>
 	/// Public so the menu can refresh the window after it changes the stored values.
@@ -27,11 +28,14 @@ public class RewardWindow : MonoBehaviour {
             currentCoins = PlayerPrefs.GetInt("attemptsInEndless", 1);
             imageCoins.GetComponent<Image>().sprite = Resources.Load<Sprite>("Sprites/daily bonus/bonus_daily_2");
             imageCoins.GetComponent<RectTransform>().sizeDelta = new Vector2(72, 44);
-            // The offsets are relative, so each extra call to Start on day 7 moves these objects
-            // another 14 units.
-            shine1.transform.position = new Vector2(shine1.transform.position.x - 14, shine1.transform.position.y);
-            countCoins.transform.position = new Vector2(countCoins.transform.position.x - 14, countCoins.transform.position.y);
-            shine2.transform.position = new Vector2(shine2.transform.position.x + 14, shine2.transform.position.y);
+            // The offsets are relative, so they are applied on the first call only.
+            if (!shifted)
+            {
+                shine1.transform.position = new Vector2(shine1.transform.position.x - 14, shine1.transform.position.y);
+                countCoins.transform.position = new Vector2(countCoins.transform.position.x - 14, countCoins.transform.position.y);
+                shine2.transform.position = new Vector2(shine2.transform.position.x + 14, shine2.transform.position.y);
+                shifted = true;
+            }
             roundText.GetComponent<Text>().text = Localizator.GetTextValue("reward2");
         }
         else

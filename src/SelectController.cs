@@ -214,12 +214,11 @@ public class SelectController : MonoBehaviour {
 			gameObject.GetComponent<SwipeReecognizer>().enabled = true;
 			timeUp = false;
 		}
-		// Runs until the analytics object is found; each pass adds one level's stars to the
-		// running sum and sends an event with the partial total, and sum keeps growing if this
-		// block runs again.
+		// Runs until the analytics object is found; once it is, each pass adds one level's stars
+		// to the running sum and sends an event with the partial total.
 		if (analytics == null) {
 			analytics = Object.FindObjectOfType<GoogleAnalyticsV4>();
-			for (int i=0; i<12; i++) {
+			for (int i=0; analytics != null && i<12; i++) {
 				sum = sum + loadStars [i];
 				analytics.LogEvent (new EventHitBuilder ()
 					.SetEventCategory ("Заработанные звезды")

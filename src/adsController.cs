@@ -37,9 +37,9 @@ public class adsController : MonoBehaviour
         }
         else
         {
-            // This removes only the component, not its GameObject, and the rest of Awake still
-            // runs on that duplicate, loading its own banner and ads.
-            DestroyImmediate(this);
+            // The duplicate's whole object goes, so nothing finds it by name, and it loads no ads.
+            DestroyImmediate(gameObject);
+            return;
         }
 
         // The counter is restored on launch, but ShowAds increases it only once it has reached 2,

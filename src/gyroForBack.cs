@@ -75,8 +75,7 @@ public class GyroForBack : MonoBehaviour
             {
                 rotateX = 80;
             }
-            // The Y and Z used here are quaternion components, not Euler angles.
-            particle.transform.localEulerAngles = new Vector3(rotateX, particle.transform.rotation.y, particle.transform.rotation.z);
+            particle.transform.localEulerAngles = new Vector3(rotateX, particle.transform.localEulerAngles.y, particle.transform.localEulerAngles.z);
         }
 
         if (deltaAccel.z < -0.2f)
@@ -86,7 +85,7 @@ public class GyroForBack : MonoBehaviour
             {
                 rotateX = -20;
             }
-            particle.transform.localEulerAngles = new Vector3(rotateX, particle.transform.rotation.y, particle.transform.rotation.z);
+            particle.transform.localEulerAngles = new Vector3(rotateX, particle.transform.localEulerAngles.y, particle.transform.localEulerAngles.z);
         }
 
         Vector3 p = Vector3.zero;

@@ -36,6 +36,8 @@ public class RoundTests : GameTest
         Assert.Equal("Бездействие", gyroscope.GetAction());
         Run("tap 360 640");
         Assert.Equal("Тап спереди", gyroscope.GetAction());
+        Run("wait 0.1");
+        Assert.Equal("Тап спереди", gyroscope.GetAction());
         Run("wait 0.5", "tap 20 640");
         Assert.Equal("Бездействие", gyroscope.GetAction());
     }
@@ -148,15 +150,17 @@ public class RoundTests : GameTest
         Assert.Equal("Select", Scene);
     }
 
-    [Fact]
-    public void Job19_EndlessNoStoresTheRecordAndShowsTheLeaderboard()
+    [Theory]
+    [InlineData(0, 2)]
+    [InlineData(5, 5)]
+    public void Job19_EndlessNoStoresTheRecordAndShowsTheLeaderboard(int stored, int record)
     {
-        StartRound(13);
+        StartRound(13, prefs: () => PlayerPrefs.SetInt("record13Level", stored));
         Round.Play(player, 2);
         Run("wait 3");
         Assert.True(Round.Offered);
         string printed = Printed("press Canvas/AdsPanel/No", "wait 3.5");
-        Assert.Equal(2, PlayerPrefs.GetInt("record13Level"));
+        Assert.Equal(record, PlayerPrefs.GetInt("record13Level"));
         Assert.Contains("Play Games: ReportScore 2 YOUR_LEADERBOARD_ID -> false", printed);
         Assert.Contains("Play Games: ShowLeaderboardUI YOUR_LEADERBOARD_ID", printed);
         Assert.Equal("Select", Scene);

@@ -60,6 +60,19 @@ public class SelectTests : GameTest
     }
 
     [Fact]
+    public void Job8_TheArrowsWorkWithoutTheAnalyticsObject()
+    {
+        Launch(prefs: () =>
+        {
+            PlayerPrefs.SetInt("SelectTutorial", 1);
+            Open(2)();
+        });
+        UnityEngine.Object.DestroyImmediate(GameObject.Find("GoogleAnalyticsV4"));
+        Run("load Select", "wait 1", "press Canvas/Right", "wait 1");
+        Assert.Contains("Canvas/LevelNumber: text \"Level 2\"", Show());
+    }
+
+    [Fact]
     public void Job25_TheSelectButtonsPlayAClick()
     {
         OpenSelect(Open(2));

@@ -117,6 +117,11 @@ public class StartScreenTests : GameTest
     {
         OpenSelect(() => PlayerPrefs.SetInt("level2", 1));
         Assert.Contains("Mobile Ads: banner banner-unit-id 320x50 Bottom loaded", Log);
+        // A scene's own copy of the controller gives way to the one already running.
+        Engine.Printed.Clear();
+        var copy = new GameObject("googleAds", typeof(adsController));
+        Assert.DoesNotContain("Mobile Ads", Log);
+        Assert.False(copy);
         string printed = Printed("press Canvas/Right", "wait 1", "press Canvas/Back", "wait 0.1");
         Assert.Contains("NorvaRix: shown", printed);
         Assert.Equal("Select", Scene);
