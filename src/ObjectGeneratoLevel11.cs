@@ -18,7 +18,6 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
     void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-        speed = minSpeed;
         color2 = new Color32(255, 255, 255, 255);
         color1 = new Color32(0, 0, 0, 255);
 
@@ -40,8 +39,6 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             if (PlayerPrefs.GetInt("diff", 1) == 2)
             {
                 figuresMax = figuresMax + 10;
-                // speed was already set from minSpeed before this point, so the first shape keeps
-                // the unscaled starting speed until incSpeed is next added.
                 maxSpeed = maxSpeed * 1.25f;
                 minSpeed = minSpeed * 1.25f;
                 incSpeed = incSpeed * 1.25f;
@@ -55,6 +52,8 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 incSpeed = incSpeed * 1.75f;
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -127,6 +126,8 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 else
                 {
                     flag = Random.Range(0, 2);
+                    if (flag == 0 && currentObject.Equals("circle")) { flag = 1; }
+                    if (flag == 1 && currentObject.Equals("square")) { flag = 0; }
                 }
             } // Исключения повтора
             if (flag == 0)
@@ -221,7 +222,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             if (lose == true)
             {
                 
-                // When buffer13 is 13, losing ends the run as a record: the score is saved to
+                // When buffer13 is 13, losing ends the run as a record: a higher score is saved to
                 // record13Level and the leaderboard is shown.
                 if (process.GetComponent<GameProcess>().buffer13 != 13)
                 {
@@ -231,7 +232,12 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 else
                 {
                     Debug.Log("level13close");
-                    win = true; PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    win = true;
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
@@ -241,7 +247,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             {
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
-                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
+                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
                     {
                         Debug.Log("level11win");
                         dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(12);
@@ -269,7 +275,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                     }
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {

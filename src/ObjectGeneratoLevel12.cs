@@ -78,11 +78,13 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                     }
                     allowTriangleApeear = false;
                 }
-                else
+                // A triangle roll is always turned into a circle or a square, because this
+                // level has no triangle branch.
+                if (flag == 2)
                 {
-                    // A triangle roll is always turned into a circle or a square, because this
-                    // level has no triangle branch.
                     flag = Random.Range(0, 2);
+                    if (flag == 0 && currentObject.Equals("circle")) { flag = 1; }
+                    if (flag == 1 && currentObject.Equals("square")) { flag = 0; }
                 }
             } // Исключения повтора
 
@@ -155,7 +157,12 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 else
                 {
                     Debug.Log("level13close");
-                    win = true; PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    win = true;
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

@@ -18,7 +18,6 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
     {
         // Stores a fixed MaxFigures of 10, no matter which difficulty is selected.
         PlayerPrefs.SetInt("MaxFigures", 10);
-        speed = minSpeed;
         color2 = new Color32 (255, 255, 255, 255);
         color1 = new Color32 (0, 0, 0, 255);
         colors = new Color32 [7];
@@ -46,6 +45,8 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 incSpeed = incSpeed * 1.75f; 
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -102,6 +103,8 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 else
                 {
                     a = Random.Range(0, 2);
+                    if ((a == 0) && (currentObject.Equals("circle"))) { a = 1; }
+                    if ((a == 1) && (currentObject.Equals("square"))) { a = 0; }
                 }
             }
             if (a == 0)
@@ -189,7 +192,11 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
@@ -200,7 +207,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
             {
                 if (process.GetComponent<GameProcess>().score == (figuresMax) && win != true)
                 {
-                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) || (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) && (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
                     {
                         Debug.Log ("level10win");
                         dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel (11);
@@ -226,7 +233,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                     }
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 if ((process.GetComponent<GameProcess>().score == (figuresMax)) && (win != true))
                 {

@@ -106,6 +106,17 @@ public class RoundTests : GameTest
         Assert.Equal(stars, PlayerPrefs.GetInt("levelStars1"));
     }
 
+    [Theory]
+    [InlineData(10)]
+    public void Job18_TheFirstFigureFallsAtTheDifficultysSpeed(int level)
+    {
+        StartRound(level, diff: 3);
+        Run("wait 4.5");
+        Assert.NotNull(Round.Figure);
+        ObjectGenerator generator = GameObject.Find("ObjectsGenerator").GetComponents<ObjectGenerator>()[level - 1];
+        Assert.True(generator.speed >= generator.minSpeed);
+    }
+
     [Fact]
     public void Job19_AStoredAttemptBuysAnotherTryWithANewCountdown()
     {
@@ -291,6 +302,19 @@ public class RoundTests : GameTest
         Run("wait 3", "press Canvas/AdsPanel/Yes");
         Assert.Equal(3, PlayerPrefs.GetInt("attemptsInEndless"));
         Assert.Equal(1, PlayerPrefs.GetInt("attemptsInCompany", 1));
+    }
+
+    [Theory]
+    [InlineData(10)]
+    public void Job23_AnEndlessLossKeepsAHigherStoredRecord(int level)
+    {
+        StartRound(13, online: false, prefs: () => PlayerPrefs.SetInt("record13Level", 1000));
+        Round.Play(player, 12 * (level - 1) + 1);
+        Round.Play(player, until: "square");
+        Assert.Equal(level, Round.Process.currentLevel);
+        Assert.Contains("level13close", Printed("wait 10"));
+        Assert.Equal("Select", Scene);
+        Assert.Equal(1000, PlayerPrefs.GetInt("record13Level"));
     }
 
     [Theory]
