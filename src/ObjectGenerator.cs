@@ -69,7 +69,6 @@ public class ObjectGenerator : MonoBehaviour
 
     void Start()
     {
-        speed = minSpeed;
         color2 = new Color32 (255, 255, 255, 255);
         color1 = new Color32 (0, 0, 0, 255);
         squareWhite =    Resources.Load<Sprite>("Sprites/figures 1/1_2_2");
@@ -96,6 +95,8 @@ public class ObjectGenerator : MonoBehaviour
         // GameProcess is handed the scaled figure count, so this must run after the difficulty
         // adjustments above.
         process.GetComponent<GameProcess>().MaxFigures = figuresMax;
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -197,8 +198,8 @@ public class ObjectGenerator : MonoBehaviour
             }
             time = timeGen;
             generate = false;
-            // A loss is acted on here only when the next shape spawns. When buffer13 is 13, the
-            // score is saved as record13Level and the leaderboard is shown.
+            // A loss is acted on here only when the next shape spawns. When buffer13 is 13, a
+            // higher score is saved as record13Level and the leaderboard is shown.
             if (lose == true)
             {
                 if (process.GetComponent<GameProcess>().buffer13 != 13)
@@ -210,18 +211,21 @@ public class ObjectGenerator : MonoBehaviour
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
             }
-            if((process.GetComponent<GameProcess>().buffer13 != 12) || (process.GetComponent<GameProcess>().buffer13 != 13))
+            if((process.GetComponent<GameProcess>().buffer13 != 12) && (process.GetComponent<GameProcess>().buffer13 != 13))
             {
                 // Win is declared when the score equals figuresMax exactly. The win flag stops the
                 // stars and unlock logic from running twice.
                 if (process.GetComponent<GameProcess>().score == (figuresMax) && win != true)
                 {
-                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) || (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) && (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
                     {
                         Debug.Log ("level1win");
                         PlayerPrefs.SetString("tutgen1", "false");
@@ -253,7 +257,7 @@ public class ObjectGenerator : MonoBehaviour
                     }
                 }
             }
-            else 
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 if ((process.GetComponent<GameProcess>().score == (figuresMax)) && (win != true))
                 {

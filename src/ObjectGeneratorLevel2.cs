@@ -11,7 +11,6 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
 {    
     void Start()
     {
-        speed = minSpeed;
         color2 = new Color32 (255, 255, 255, 255);
         color1 = new Color32 (0, 0, 0, 255);
         squareWhite =    Resources.Load<Sprite>("Sprites/figures 1/1_2_2");
@@ -33,6 +32,8 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 incSpeed = incSpeed * 1.75f; 
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -177,17 +178,21 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
             }
-            // Modes 12 and 13 take the else branch. Every other mode tests for a level 2 win.
+            // Mode 12 takes the else branch. Every mode but 12 and 13 tests for a level 2 win.
             if((process.GetComponent<GameProcess>().buffer13 != 12) && (process.GetComponent<GameProcess>().buffer13 != 13))
             {
                 if (process.GetComponent<GameProcess>().score == (figuresMax) && win != true)
                 {
-                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) || (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                    if ((figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12) && (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
                     {
                         Debug.Log ("level2win");
                         // Clearing level 2 ends its tutorial for good, and every later run uses
@@ -216,7 +221,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                     }
                 }
             }
-            else 
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 if ((process.GetComponent<GameProcess>().score == (figuresMax)) && (win != true))
                 {

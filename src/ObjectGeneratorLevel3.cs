@@ -14,7 +14,6 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
     {
         // This value is written on every level start, whatever the difficulty.
         PlayerPrefs.SetInt("MaxFigures", 10);
-        speed = minSpeed;
         color2 = new Color32(255, 255,255, 255);
         color1 = new Color32(0, 0, 0, 255);
         squareWhite = Resources.Load<Sprite>("Sprites/figures 1/1_2_2");
@@ -27,8 +26,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
         {
             if (PlayerPrefs.GetInt("diff", 1) == 2)
             {
-                // On difficulty 3 with minSpeed 1, the start speed becomes 1.75. Speed is assigned
-                // before this, so the scaled minSpeed does not reach the first figure.
+                // On difficulty 3 with minSpeed 1, the start speed becomes 1.75.
                 figuresMax += 10;
                 maxSpeed *= 1.25f;
                 minSpeed *= 1.25f;
@@ -42,6 +40,8 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 incSpeed *= 1.75f;
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -101,6 +101,8 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                     else
                     {
                         i = Random.Range(0, 2);
+                        if (i == 0 && currentObject.Equals("circle")) { i = 1; }
+                        if (i == 1 && currentObject.Equals("square")) { i = 0; }
                     }
                 }
             }
@@ -228,7 +230,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
             }
             time = timeGen;
             generate = false;
-            // A loss in the level-13 mode saves the score as record13Level and shows the
+            // A loss in the level-13 mode saves a higher score as record13Level and shows the
             // leaderboard. Otherwise it only plays the animation and returns to Select.
             if (lose)
             {
@@ -241,7 +243,10 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 {
                     Debug.Log("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
@@ -254,7 +259,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 // it from firing twice.
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
-                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
+                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
                     {
 
                         Debug.Log("level3win");
@@ -287,7 +292,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                     }
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {

@@ -20,7 +20,6 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
     private void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-        speed = minSpeed;
         color2 = new Color32(255, 255, 255, 255);
         color1 = new Color32(0, 0, 0, 255);
         colors = new Color32[7];
@@ -54,6 +53,8 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 incSpeed *= 1.75f;
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
     void Update()
@@ -108,6 +109,8 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 else
                 {
                     i = Random.Range(0, 2);
+                    if (i == 0 && currentObject.Equals("circle")) { i = 1; }
+                    if (i == 1 && currentObject.Equals("square")) { i = 0; }
                 }
             }
             if (i == 0)
@@ -197,8 +200,8 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
             }
             time = timeGen;
             generate = false;
-            // A loss in the level-13 mode stores the score as record13Level before the leaderboard
-            // transition.
+            // A loss in the level-13 mode stores a higher score as record13Level before the
+            // leaderboard transition.
             if (lose)
             {
                 if (process.GetComponent<GameProcess>().buffer13 != 13)
@@ -210,7 +213,10 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 {
                     Debug.Log("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
@@ -220,7 +226,7 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
             {
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
-                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
+                    if (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13)
                     {
 
                         Debug.Log("level4win");
@@ -252,7 +258,7 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                     }
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
             {
                 // In mode 12 the win opens level 1 and stores stars under level 12.
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)

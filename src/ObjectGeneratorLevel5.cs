@@ -20,8 +20,6 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 		
 		PlayerPrefs.SetInt ("MaxFigures", 10);
 
-		speed = minSpeed;
-
 		color2 = new Color32 (255, 255, 255, 255);
 		color1 = new Color32 (0, 0, 0, 255);
 
@@ -58,6 +56,8 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 				incSpeed = incSpeed * 1.75f;
 			}
 		}
+		// Taken after the difficulty scaling, so the first shape already falls at its speed.
+		speed = minSpeed;
 	}
 	
 	// Update is called once per frame
@@ -114,6 +114,8 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 					// Without the triangle allowance, the roll falls back to circle or square
 					// only.
 					rnd = UnityEngine.Random.Range (0, 2);
+					if (rnd == 0 && currentObject.Equals ("circle")) { rnd = 1; }
+					if (rnd == 1 && currentObject.Equals ("square")) { rnd = 0; }
 				}
 			}
 
@@ -217,19 +219,22 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 				} else {
 					Debug.Log ("level13close");
 					win = true;
-					PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
+					// Only a higher score replaces the stored record.
+					if (process.GetComponent<GameProcess> ().score > PlayerPrefs.GetInt ("record13Level", 0)) {
+						PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
+					}
 					object1.GetComponent<Animator> ().Play ("lose");
 										
 					StartCoroutine (OnWin13Transition ());
 				}
 			}
 
-			// buffer13 values 12 and 13 take the level-12 branch, which unlocks level 1 and stores
-			// stars under level 12.
+			// buffer13 value 12 takes the level-12 branch, which unlocks level 1 and stores stars
+			// under level 12.
 			if (process.GetComponent<GameProcess> ().buffer13 != 12 && process.GetComponent<GameProcess> ().buffer13 != 13) {
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 					
-					if (figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel13) {
+					if (figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel13) {
 						Debug.Log ("level5win");
 						dataKeeper.GetComponent<DataKeeper> ().SaveOpenLevel (6);
 
@@ -253,7 +258,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 						StartCoroutine (OnWinTransition ());
 					}
 				}
-			} else {
+			} else if (process.GetComponent<GameProcess> ().buffer13 == 12) {
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 					Debug.Log ("level12win");
 					int buffer12 = 12;

@@ -21,8 +21,6 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 
 		PlayerPrefs.SetInt ("MaxFigures", 10);
 
-		speed = minSpeed;
-
 		color2 = new Color32 (255, 255, 255, 255);
 		color1 = new Color32 (0, 0, 0, 255);
 
@@ -60,6 +58,8 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 				incSpeed = incSpeed * 1.75f;
 			}
 		}
+		// Taken after the difficulty scaling, so the first shape already falls at its speed.
+		speed = minSpeed;
 
 	
 	}
@@ -111,6 +111,8 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 					allowTriangleApeear = false;
 				} else {
 					rnd = UnityEngine.Random.Range (0, 2);
+					if (rnd == 0 && currentObject.Equals ("circle")) { rnd = 1; }
+					if (rnd == 1 && currentObject.Equals ("square")) { rnd = 0; }
 				}
 			}
 
@@ -223,19 +225,22 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 				} else {
 					Debug.Log ("level13close");
 					win = true;
-					PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
+					// Only a higher score replaces the stored record.
+					if (process.GetComponent<GameProcess> ().score > PlayerPrefs.GetInt ("record13Level", 0)) {
+						PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
+					}
 					object1.GetComponent<Animator> ().Play ("lose");
 
 					StartCoroutine (OnWin13Transition ());
 				}
 			}
 
-			// For buffer13 12 and 13, a full count unlocks level 1 and saves level-12 stars
-			// instead of level 6.
+			// For buffer13 12, a full count unlocks level 1 and saves level-12 stars instead of
+			// level 6.
 			if (process.GetComponent<GameProcess> ().buffer13 != 12 && process.GetComponent<GameProcess> ().buffer13 != 13) {
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 
-					if (figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel13) {
+					if (figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess> ().MaxFiguresLevel13) {
 						Debug.Log ("level6win");
 						dataKeeper.GetComponent<DataKeeper> ().SaveOpenLevel (7);
 
@@ -259,7 +264,7 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 						StartCoroutine (OnWinTransition ());
 					}
 				}
-			} else {
+			} else if (process.GetComponent<GameProcess> ().buffer13 == 12) {
 				// Saves playingLevel 12 so the game can return to this level after a relaunch.
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 					Debug.Log ("level12win");

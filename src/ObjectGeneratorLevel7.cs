@@ -22,7 +22,6 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
     void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-		speed = minSpeed;
 		color2 = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
 		color1 = new Color32 ((byte)0, (byte)0, (byte)0, (byte)255);
         colors = new Color32[7];
@@ -66,6 +65,8 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
 
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
 	}
 
 	// Update is called once per frame
@@ -118,7 +119,11 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                     allowTriangleApeear = false;
                 }
                 else
+                {
                     j = UnityEngine.Random.Range(0, 2);
+                    if (j == 0 && currentObject.Equals("circle")) { j = 1; }
+                    if (j == 1 && currentObject.Equals("square")) { j = 0; }
+                }
             }
 
 
@@ -203,21 +208,24 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                 {
                     Debug.Log("level13close");
 					win = true;
-					// In endless mode the final score is stored as the record before the
+					// In endless mode a higher final score is stored as the record before the
 					// leaderboard is shown.
-					PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
 
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }
             }
-            // buffer13 marks levels 12 and 13. Those share this spawner but save progress under
-            // level 12 instead of level 7.
+            // buffer13 marks levels 12 and 13. Those share this spawner; level 12 saves progress
+            // under level 12 instead of level 7.
             if (process.GetComponent<GameProcess>().buffer13 != 12 && process.GetComponent<GameProcess>().buffer13 != 13)
             {
                 // The win fires only when the score equals figuresMax exactly. The !win guard
                 // keeps it from firing again on later spawns.
-                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax!=process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax!=process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
                 {
                     Debug.Log("level7win");
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(8);
@@ -252,7 +260,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                     StartCoroutine(OnWinTransition());
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
                 {//level 12
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {

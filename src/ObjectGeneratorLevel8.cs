@@ -21,7 +21,6 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
     void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-		speed = minSpeed;
 		color2 = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
 		color1 = new Color32 ((byte)0, (byte)0, (byte)0, (byte)255);
         colors = new Color32[7];
@@ -62,6 +61,8 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
 
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
 	}
 
 	// Update is called once per frame
@@ -108,7 +109,11 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                     allowTriangleApeear = false;
                 }
                 else
+                {
                     j = UnityEngine.Random.Range(0, 2);
+                    if (j == 0 && currentObject.Equals("circle")) { j = 1; }
+                    if (j == 1 && currentObject.Equals("square")) { j = 0; }
+                }
             }
 
 
@@ -199,7 +204,11 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                 {
                     Debug.Log("level13close");
                     win = true;
-                    PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
 
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
@@ -209,7 +218,7 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
             {
                 // The win requires an exact match with figuresMax. The win flag stops repeated
                 // saves and transitions.
-                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax!=process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax!= process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax!=process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax!= process.GetComponent<GameProcess>().MaxFiguresLevel13))
                 {
                     Debug.Log("level8win");
                     // Clearing level 8 unlocks level 9.
@@ -240,10 +249,9 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                     StartCoroutine(OnWinTransition());
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
                 { //level 12
-                // Shared branch for levels 12 and 13. Progress goes to level 12, and level 1 is
-                // reopened.
+                // Branch for level 12. Progress goes to level 12, and level 1 is reopened.
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
                     Debug.Log("level12win");

@@ -23,7 +23,6 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
     void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-		speed = minSpeed;
 		color2 = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
 		color1 = new Color32 ((byte)0, (byte)0, (byte)0, (byte)255);
         colors = new Color32[7];
@@ -59,6 +58,8 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
 
             }
         }
+        // Taken after the difficulty scaling, so the first shape already falls at its speed.
+        speed = minSpeed;
     }
 
 	// Update is called once per frame
@@ -102,7 +103,11 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                     allowTriangleApeear = false;
                 }
                 else
+                {
                     j = UnityEngine.Random.Range(0, 2);
+                    if (j == 0 && currentObject.Equals("circle")) { j = 1; }
+                    if (j == 1 && currentObject.Equals("square")) { j = 0; }
+                }
             }
             
 
@@ -191,7 +196,11 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                 {
                     Debug.Log("level13close");
 					win = true;
-					PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    // Only a higher score replaces the stored record.
+                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
+                    {
+                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
+                    }
 
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
@@ -201,7 +210,7 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
             if (process.GetComponent<GameProcess>().buffer13 != 12 && process.GetComponent<GameProcess>().buffer13 != 13)
             {
                 // The win fires only on an exact score match, and the win flag keeps it to once.
-                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 || figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
+                if (process.GetComponent<GameProcess>().score == figuresMax && !win && (figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel12 && figuresMax != process.GetComponent<GameProcess>().MaxFiguresLevel13))
                 {
                     Debug.Log("level9win");
                     // Clearing level 9 unlocks level 10.
@@ -231,10 +240,10 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                     StartCoroutine(OnWinTransition());
                 }
             }
-            else
+            else if (process.GetComponent<GameProcess>().buffer13 == 12)
                 {//level 12
 
-                // Levels 12 and 13 save under level 12 and reopen level 1.
+                // Level 12 saves under level 12 and reopens level 1.
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
                     Debug.Log("level12win");

@@ -29,7 +29,8 @@ public static class Round
     public static string Right(string shape) => shape == "square" ? "knock" : shape == "circle" ? "finger" : "nothing";
 
     // Answers each new figure right until the score is reached, or until a figure of the given
-    // shape falls, which is left unanswered. Each new figure is first handed to seen.
+    // shape falls, which is left unanswered. Each new figure is first handed to seen. A figure
+    // gone after one frame (a level switch removes it) is not one a player could answer.
     public static void Play(Player player, int score = int.MaxValue, string until = null, float seconds = 300, System.Action<GameObject> seen = null)
     {
         GameObject answered = null;
@@ -38,6 +39,8 @@ public static class Round
             GameObject figure = Figure;
             if (figure != null && figure != answered)
             {
+                player.Run("wait 0.017");
+                if (Figure != figure) continue;
                 seen?.Invoke(figure);
                 if (Shape(figure) == until) return;
                 answered = figure;

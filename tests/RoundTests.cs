@@ -107,6 +107,7 @@ public class RoundTests : GameTest
     }
 
     [Theory]
+    [InlineData(4)]
     [InlineData(10)]
     public void Job18_TheFirstFigureFallsAtTheDifficultysSpeed(int level)
     {
@@ -305,6 +306,9 @@ public class RoundTests : GameTest
     }
 
     [Theory]
+    [InlineData(2)]
+    [InlineData(7)]
+    [InlineData(8)]
     [InlineData(10)]
     public void Job23_AnEndlessLossKeepsAHigherStoredRecord(int level)
     {
