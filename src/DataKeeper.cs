@@ -69,5 +69,16 @@ public class DataKeeper : MonoBehaviour {
         PlayerPrefs.SetInt(str, record);
     }
 
+    /// <summary>
+    /// The endless record under "record13Level"; a lower score leaves it as it is.
+    /// </summary>
+    public void SaveEndlessRecord(int score)
+    {
+        if (score > PlayerPrefs.GetInt("record13Level", 0))
+        {
+            PlayerPrefs.SetInt("record13Level", score);
+        }
+    }
+
 
 }

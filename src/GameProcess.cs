@@ -850,11 +850,7 @@ public class GameProcess : MonoBehaviour {
             });
             print("level13close");
 
-            // Only a higher score replaces the stored record.
-            if (score > PlayerPrefs.GetInt("record13Level", 0))
-            {
-                PlayerPrefs.SetInt("record13Level", score);
-            }
+            dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(score);
 
             GameObject.FindGameObjectWithTag("figure").GetComponent<Animator>().Play("lose");
             StartCoroutine(OnWin13Transition());

@@ -82,9 +82,7 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 // level has no triangle branch.
                 if (flag == 2)
                 {
-                    flag = Random.Range(0, 2);
-                    if (flag == 0 && currentObject.Equals("circle")) { flag = 1; }
-                    if (flag == 1 && currentObject.Equals("square")) { flag = 0; }
+                    flag = CircleOrSquare();
                 }
             } // Исключения повтора
 
@@ -157,12 +155,7 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 else
                 {
                     Debug.Log("level13close");
-                    win = true;
-                    // Only a higher score replaces the stored record.
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    win = true; dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

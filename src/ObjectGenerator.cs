@@ -67,6 +67,24 @@ public class ObjectGenerator : MonoBehaviour
         speed = s;
     }
 
+    /// <summary>
+    /// The reroll of a triangle that may not appear: circle (0) or square (1), never the shape
+    /// before it.
+    /// </summary>
+    protected int CircleOrSquare()
+    {
+        int a = Random.Range(0, 2);
+        if ((a == 0) && (currentObject.Equals("circle")))
+        {
+            a = 1;
+        }
+        if ((a == 1) && (currentObject.Equals("square")))
+        {
+            a = 0;
+        }
+        return a;
+    }
+
     void Start()
     {
         color2 = new Color32 (255, 255, 255, 255);
@@ -211,10 +229,7 @@ public class ObjectGenerator : MonoBehaviour
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

@@ -102,9 +102,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 }
                 else
                 {
-                    a = Random.Range(0, 2);
-                    if ((a == 0) && (currentObject.Equals("circle"))) { a = 1; }
-                    if ((a == 1) && (currentObject.Equals("square"))) { a = 0; }
+                    a = CircleOrSquare();
                 }
             }
             if (a == 0)
@@ -192,11 +190,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    // Only a higher score replaces the stored record.
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

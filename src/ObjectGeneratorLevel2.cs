@@ -178,11 +178,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 {
                     Debug.Log ("level13close");
                     win = true;
-                    // Only a higher score replaces the stored record.
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

@@ -100,9 +100,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                     }
                     else
                     {
-                        i = Random.Range(0, 2);
-                        if (i == 0 && currentObject.Equals("circle")) { i = 1; }
-                        if (i == 1 && currentObject.Equals("square")) { i = 0; }
+                        i = CircleOrSquare();
                     }
                 }
             }
@@ -243,10 +241,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 {
                     Debug.Log("level13close");
                     win = true;
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

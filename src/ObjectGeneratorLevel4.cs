@@ -108,9 +108,7 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 }
                 else
                 {
-                    i = Random.Range(0, 2);
-                    if (i == 0 && currentObject.Equals("circle")) { i = 1; }
-                    if (i == 1 && currentObject.Equals("square")) { i = 0; }
+                    i = CircleOrSquare();
                 }
             }
             if (i == 0)
@@ -213,10 +211,7 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 {
                     Debug.Log("level13close");
                     win = true;
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+                    dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
                 }

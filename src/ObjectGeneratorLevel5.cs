@@ -113,9 +113,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 				} else {
 					// Without the triangle allowance, the roll falls back to circle or square
 					// only.
-					rnd = UnityEngine.Random.Range (0, 2);
-					if (rnd == 0 && currentObject.Equals ("circle")) { rnd = 1; }
-					if (rnd == 1 && currentObject.Equals ("square")) { rnd = 0; }
+					rnd = CircleOrSquare ();
 				}
 			}
 
@@ -219,10 +217,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 				} else {
 					Debug.Log ("level13close");
 					win = true;
-					// Only a higher score replaces the stored record.
-					if (process.GetComponent<GameProcess> ().score > PlayerPrefs.GetInt ("record13Level", 0)) {
-						PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
-					}
+					dataKeeper.GetComponent<DataKeeper> ().SaveEndlessRecord (process.GetComponent<GameProcess> ().score);
 					object1.GetComponent<Animator> ().Play ("lose");
 										
 					StartCoroutine (OnWin13Transition ());

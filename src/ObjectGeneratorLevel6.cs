@@ -110,9 +110,7 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 					}
 					allowTriangleApeear = false;
 				} else {
-					rnd = UnityEngine.Random.Range (0, 2);
-					if (rnd == 0 && currentObject.Equals ("circle")) { rnd = 1; }
-					if (rnd == 1 && currentObject.Equals ("square")) { rnd = 0; }
+					rnd = CircleOrSquare ();
 				}
 			}
 
@@ -225,10 +223,7 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 				} else {
 					Debug.Log ("level13close");
 					win = true;
-					// Only a higher score replaces the stored record.
-					if (process.GetComponent<GameProcess> ().score > PlayerPrefs.GetInt ("record13Level", 0)) {
-						PlayerPrefs.SetInt ("record13Level", process.GetComponent<GameProcess> ().score);
-					}
+					dataKeeper.GetComponent<DataKeeper> ().SaveEndlessRecord (process.GetComponent<GameProcess> ().score);
 					object1.GetComponent<Animator> ().Play ("lose");
 
 					StartCoroutine (OnWin13Transition ());

@@ -119,11 +119,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                     allowTriangleApeear = false;
                 }
                 else
-                {
-                    j = UnityEngine.Random.Range(0, 2);
-                    if (j == 0 && currentObject.Equals("circle")) { j = 1; }
-                    if (j == 1 && currentObject.Equals("square")) { j = 0; }
-                }
+                    j = CircleOrSquare();
             }
 
 
@@ -210,10 +206,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
 					win = true;
 					// In endless mode a higher final score is stored as the record before the
 					// leaderboard is shown.
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+					dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
 
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());

@@ -103,11 +103,7 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                     allowTriangleApeear = false;
                 }
                 else
-                {
-                    j = UnityEngine.Random.Range(0, 2);
-                    if (j == 0 && currentObject.Equals("circle")) { j = 1; }
-                    if (j == 1 && currentObject.Equals("square")) { j = 0; }
-                }
+                    j = CircleOrSquare();
             }
             
 
@@ -196,11 +192,7 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                 {
                     Debug.Log("level13close");
 					win = true;
-                    // Only a higher score replaces the stored record.
-                    if (process.GetComponent<GameProcess>().score > PlayerPrefs.GetInt("record13Level", 0))
-                    {
-                        PlayerPrefs.SetInt("record13Level", process.GetComponent<GameProcess>().score);
-                    }
+					dataKeeper.GetComponent<DataKeeper>().SaveEndlessRecord(process.GetComponent<GameProcess>().score);
 
                     object1.GetComponent<Animator>().Play("lose");
                     StartCoroutine(OnWin13Transition());
