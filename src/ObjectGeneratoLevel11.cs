@@ -204,10 +204,9 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             {
                 iterateCounter = 0;
                 speed += incSpeed;
-                timeGen = 2 / speed;
+                timeGen = 2 / Mathf.Min(speed, maxSpeed);
             }
-            // The clamp runs after timeGen was computed, so the interval for that spawn can come
-            // from a speed above maxSpeed.
+            // timeGen already uses the capped speed; here speed itself is capped.
             if (speed > maxSpeed) { speed = maxSpeed; }
 
             if (object1 != null)

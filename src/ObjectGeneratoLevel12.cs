@@ -134,7 +134,7 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 speed += incSpeed;
                 // The interval is 2/speed and is recomputed on every spawn. For example, speed 5
                 // gives 0.4 s.
-                timeGen = 2 / speed;
+                timeGen = 2 / Mathf.Min(speed, maxSpeed);
             }
             if (speed > maxSpeed) { speed = maxSpeed; }
 

@@ -191,7 +191,7 @@ public class ObjectGenerator : MonoBehaviour
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2f / speed;
+                timeGen = 2f / Mathf.Min(speed, maxSpeed);
             }
             if (speed > maxSpeed)
             {   

@@ -154,7 +154,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2f / speed;
+                timeGen = 2f / Mathf.Min(speed, maxSpeed);
             }
             if (speed > maxSpeed)
             {   

@@ -213,11 +213,10 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2 / speed;
+                timeGen = 2 / Mathf.Min(speed, maxSpeed);
             }
 
-            // The cap is applied after timeGen is computed, so timeGen uses the speed before
-            // clamping.
+            // timeGen already uses the capped speed; here speed itself is capped.
             if (speed > maxSpeed)
             {
                 speed = maxSpeed;

@@ -183,11 +183,10 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2 / speed;
+                timeGen = 2 / Mathf.Min(speed, maxSpeed);
             }
 
-            // The cap is applied after timeGen, so the interval can reflect a speed just above
-            // maxSpeed.
+            // timeGen already uses the capped speed; here speed itself is capped.
             if (speed > maxSpeed)
             {
                 speed = maxSpeed;

@@ -193,11 +193,10 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 			if (iterateCounter == 1) {
 				iterateCounter = 0;
 				speed = speed + incSpeed;
-				timeGen = 2.0f / speed;
+				timeGen = 2.0f / Mathf.Min(speed, maxSpeed);
 			}
 
-			// The clamp runs after timeGen is computed, so the capped spawn's timeGen may come
-			// from a speed above maxSpeed.
+			// timeGen already uses the capped speed; here speed itself is capped.
 			if (speed > maxSpeed) {
 				speed = maxSpeed;
 			}

@@ -201,10 +201,10 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 			if (iterateCounter == 1) {
 				iterateCounter = 0;
 				speed = speed + incSpeed;
-				timeGen = 2.0f / speed;
+				timeGen = 2.0f / Mathf.Min(speed, maxSpeed);
 			}
 
-			// Capped after timeGen is set, so that spawn's interval uses the uncapped speed.
+			// timeGen already uses the capped speed; here speed itself is capped.
 			if (speed > maxSpeed) {
 				speed = maxSpeed;
 			}

@@ -176,11 +176,10 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
 				iterateCounter = 0; 
 				
 				speed += incSpeed;
-				timeGen = 2 / speed;
+				timeGen = 2 / Mathf.Min(speed, maxSpeed);
 			}
 
-			// The clamp runs after timeGen is computed. On the spawn that crosses maxSpeed,
-			// timeGen still uses the unclamped speed.
+			// timeGen already uses the capped speed; here speed itself is capped.
 			if (speed > maxSpeed) {
 				speed = maxSpeed;
 			}

@@ -171,11 +171,10 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                 iterateCounter = 0;
 
                 speed += incSpeed;
-                timeGen = 2 / speed;
+                timeGen = 2 / Mathf.Min(speed, maxSpeed);
             }
 
-            // The clamp comes after timeGen, so one interval can be computed from a speed above
-            // maxSpeed.
+            // timeGen already uses the capped speed; here speed itself is capped.
             if (speed > maxSpeed)
                 {
                     speed = maxSpeed;

@@ -164,11 +164,10 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
 			if (iterateCounter == 1) {
 				iterateCounter = 0; 
 				speed += incSpeed;
-				timeGen = 2 / speed;
+				timeGen = 2 / Mathf.Min(speed, maxSpeed);
 			}
 
-			// The clamp runs after timeGen is computed, so that interval can use the unclamped
-			// value.
+			// timeGen already uses the capped speed; here speed itself is capped.
 			if (speed > maxSpeed) {
 				speed = maxSpeed;
 			}
