@@ -204,10 +204,9 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             {
                 iterateCounter = 0;
                 speed += incSpeed;
-                timeGen = 2 / Mathf.Min(speed, maxSpeed);
+                if (speed > maxSpeed) { speed = maxSpeed; }
+                timeGen = 2 / speed;
             }
-            // timeGen already uses the capped speed; here speed itself is capped.
-            if (speed > maxSpeed) { speed = maxSpeed; }
 
             if (object1 != null)
             {

@@ -132,11 +132,11 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed += incSpeed;
+                if (speed > maxSpeed) { speed = maxSpeed; }
                 // The interval is 2/speed and is recomputed on every spawn. For example, speed 5
                 // gives 0.4 s.
-                timeGen = 2 / Mathf.Min(speed, maxSpeed);
+                timeGen = 2 / speed;
             }
-            if (speed > maxSpeed) { speed = maxSpeed; }
 
             if (object1 != null)
             {

@@ -191,11 +191,11 @@ public class ObjectGenerator : MonoBehaviour
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2f / Mathf.Min(speed, maxSpeed);
-            }
-            if (speed > maxSpeed)
-            {   
-                speed = maxSpeed;
+                if (speed > maxSpeed)
+                {   
+                    speed = maxSpeed;
+                }
+                timeGen = 2f / speed;
             }
             // The first two shapes play at 0.5 while either activeC or activeS is set; the third
             // shape drops back to minSpeed. These overrides come after the maxSpeed cap.

@@ -165,13 +165,13 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
+                if (speed > maxSpeed)
+                {   
+                    speed = maxSpeed;
+                }
                 // Example with diff 3: minSpeed 7 plus incSpeed 0.29995 gives 7.29995. The cap is
                 // 5.714 * 1.75, about 10.0.
-                timeGen = 2f / Mathf.Min(speed, maxSpeed);
-            }
-            if (speed > maxSpeed)
-            {   
-                speed = maxSpeed;
+                timeGen = 2f / speed;
             }
             if (object1 != null)
             {

@@ -154,11 +154,11 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2f / Mathf.Min(speed, maxSpeed);
-            }
-            if (speed > maxSpeed)
-            {   
-                speed = maxSpeed;
+                if (speed > maxSpeed)
+                {   
+                    speed = maxSpeed;
+                }
+                timeGen = 2f / speed;
             }
             if (object1 != null)
             {

@@ -183,14 +183,13 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
             {
                 iterateCounter = 0;
                 speed = speed + incSpeed;
-                timeGen = 2 / Mathf.Min(speed, maxSpeed);
+                if (speed > maxSpeed)
+                {
+                    speed = maxSpeed;
+                }
+                timeGen = 2 / speed;
             }
 
-            // timeGen already uses the capped speed; here speed itself is capped.
-            if (speed > maxSpeed)
-            {
-                speed = maxSpeed;
-            }
             if (object1 != null)
             {
                 object1.GetComponent<Animator>().SetFloat("Speed", speed);

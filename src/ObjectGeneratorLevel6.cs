@@ -201,12 +201,10 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 			if (iterateCounter == 1) {
 				iterateCounter = 0;
 				speed = speed + incSpeed;
-				timeGen = 2.0f / Mathf.Min(speed, maxSpeed);
-			}
-
-			// timeGen already uses the capped speed; here speed itself is capped.
-			if (speed > maxSpeed) {
-				speed = maxSpeed;
+				if (speed > maxSpeed) {
+					speed = maxSpeed;
+				}
+				timeGen = 2.0f / speed;
 			}
 
 			if (object1 != null)

@@ -176,12 +176,10 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
 				iterateCounter = 0; 
 				
 				speed += incSpeed;
-				timeGen = 2 / Mathf.Min(speed, maxSpeed);
-			}
-
-			// timeGen already uses the capped speed; here speed itself is capped.
-			if (speed > maxSpeed) {
-				speed = maxSpeed;
+				if (speed > maxSpeed) {
+					speed = maxSpeed;
+				}
+				timeGen = 2 / speed;
 			}
 
             if (object1 != null)
