@@ -28,9 +28,9 @@ public class Clicks : MonoBehaviour {
             gameObject.GetComponent<AudioSource>().mute = false;
         }
 
-        audio1 = (AudioClip)Resources.Load<AudioClip>("Audio/s1");
-        audio2 = (AudioClip)Resources.Load<AudioClip>("Audio/s2");
-        audio3 = (AudioClip)Resources.Load<AudioClip>("Audio/s3");
+        audio1 = Resources.Load<AudioClip>("Audio/s1");
+        audio2 = Resources.Load<AudioClip>("Audio/s2");
+        audio3 = Resources.Load<AudioClip>("Audio/s3");
 
     }
 

@@ -92,8 +92,8 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 object1 = Instantiate(prefab1);
                 // The background is compared as Color32, exactly against pure white (color2) or
                 // pure black (color1). Any other colour leaves the prefab sprite as it is.
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 if (test1.Equals(color2) == true)
                 {
                     object1.GetComponent<SpriteRenderer>().sprite = circleBlack;
@@ -110,8 +110,8 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
             if (flag == 1)
             {
                 object1 = Instantiate(prefab2);
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 if (test1.Equals(color1) == true)
                 {
                     object1.GetComponent<SpriteRenderer>().sprite = squareWhite;

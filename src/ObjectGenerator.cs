@@ -153,9 +153,9 @@ public class ObjectGenerator : MonoBehaviour
             }
             if (a == 0)
             {
-                object1 = Instantiate(prefab1) as GameObject;
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                object1 = Instantiate(prefab1);
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 // The sprite is chosen to contrast with the camera background. A background that
                 // is neither exact black nor exact white keeps the prefab's own sprite.
                 if (test1.Equals(color2))
@@ -170,9 +170,9 @@ public class ObjectGenerator : MonoBehaviour
             }
             if (a == 1)
             {
-                object1 = Instantiate(prefab2) as GameObject;
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                object1 = Instantiate(prefab2);
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 if (test1.Equals(color1))
                 {
                     object1.GetComponent<SpriteRenderer>().sprite = squareWhite;

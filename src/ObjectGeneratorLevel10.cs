@@ -114,7 +114,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 }
                 else 
                 {
-                    object1 = Instantiate(prefab1) as GameObject;
+                    object1 = Instantiate(prefab1);
                 }
                 // objectFon records which branch created the shape: 1 for type 0, 2 for type 1, 3
                 // for type 2. It is set together with colorDependenyLevel7 and with backgroundG
@@ -131,7 +131,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 }
                 else
                 {
-                    object1 = Instantiate(prefab2) as GameObject;
+                    object1 = Instantiate(prefab2);
                 }
                 object1.GetComponent<objectBehaviour>().colorDependenyLevel7 = true;
                 process.GetComponent<GameProcess>().backgroundG.SetActive(true);
@@ -146,7 +146,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 }
                 else
                 {
-                    object1 = Instantiate(prefab3) as GameObject;
+                    object1 = Instantiate(prefab3);
                     // Every second prefab3 spawn (odd counter values) switches to the mirrored
                     // "right" animation; the counter advances only in this branch.
                     if (animationCounter % 2 == 1)

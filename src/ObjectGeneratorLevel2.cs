@@ -112,12 +112,12 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             }
             if (a == 0)
             {
-                object1 = Instantiate(prefab1) as GameObject;
+                object1 = Instantiate(prefab1);
                 // The black circle is the default, so any background colour other than black or
                 // white still gets a sprite.
                 object1.GetComponent<SpriteRenderer>().sprite = circleBlack;
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 if (test1.Equals(color2))
                 {
                     object1.GetComponent<SpriteRenderer>().sprite = circleBlack;
@@ -130,9 +130,9 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             }
             if (a == 1)
             {
-                object1 = Instantiate(prefab2) as GameObject;
-                test1 = (Color32)cam.GetComponent<Camera>().backgroundColor;
-                test2 = (Color32)object1.GetComponent<SpriteRenderer>().color;
+                object1 = Instantiate(prefab2);
+                test1 = cam.GetComponent<Camera>().backgroundColor;
+                test2 = object1.GetComponent<SpriteRenderer>().color;
                 if (test1.Equals(color1))
                 {
                     object1.GetComponent<SpriteRenderer>().sprite = squareWhite;
@@ -146,7 +146,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             if (a == 2)
             {
                 // Triangles always keep the prefab's sprite; the background colour is ignored.
-                object1 = Instantiate(prefab3) as GameObject;
+                object1 = Instantiate(prefab3);
                 currentObject = "triangle";
             }
             iterateCounter++;

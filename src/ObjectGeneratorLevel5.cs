@@ -121,7 +121,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 
 			if (rnd == 0) {
 
-				object1 = (GameObject)Instantiate (prefab1) as GameObject;
+				object1 = Instantiate (prefab1);
 
 				if (changeRules <= 12) {
 					object1.GetComponent<SpriteRenderer> ().sprite = circleWhite;
@@ -152,7 +152,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 
 			if (rnd == 1) {
 
-				object1 = (GameObject)Instantiate (prefab2) as GameObject;
+				object1 = Instantiate (prefab2);
 
 
 				if (changeRules <= 12) {
@@ -183,7 +183,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 
 			if (rnd == 2) {
 				process.GetComponent<GameProcess> ().backgroundG.SetActive (false);
-				object1 = (GameObject)Instantiate (prefab3) as GameObject;
+				object1 = Instantiate (prefab3);
 				currentObject = "triangle";
 			}
 

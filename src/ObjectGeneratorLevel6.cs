@@ -121,10 +121,9 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 				// Up to 12 spawns use the plain prefabs; after that the gradient prefabs are
 				// loaded from Resources on each spawn.
 				if (changeRules <= 12) {
-					object1 = (GameObject)Instantiate (prefab1) as GameObject;
+					object1 = Instantiate (prefab1);
 				} else {
-					var gradCirclePrefab = Resources.Load ("Prefabs/circle grad") as GameObject;
-					object1 = (GameObject)Instantiate (gradCirclePrefab);
+					object1 = Instantiate (Resources.Load ("Prefabs/circle grad") as GameObject);
 					object1.GetComponent<objectBehaviour> ().colorDependenyLevel6 = true;
 					process.GetComponent<GameProcess> ().backgroundG.SetActive (true);
 					// objectFon tags the figure as 1 circle, 2 square, 3 triangle.
@@ -155,10 +154,9 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 			if (rnd == 1) {
 
 				if (changeRules <= 12) {
-					object1 = (GameObject)Instantiate (prefab2) as GameObject;
+					object1 = Instantiate (prefab2);
 				} else {
-					var gradSquarePrefab = Resources.Load ("Prefabs/square grad") as GameObject;
-					object1 = (GameObject)Instantiate (gradSquarePrefab);
+					object1 = Instantiate (Resources.Load ("Prefabs/square grad") as GameObject);
 					object1.GetComponent<objectBehaviour> ().colorDependenyLevel6 = true; 
 					process.GetComponent<GameProcess> ().backgroundG.SetActive (true);
 					object1.GetComponent<objectBehaviour> ().objectFon = 2;
@@ -183,13 +181,12 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 
 			if (rnd == 2) {
 				if (changeRules > 12) {
-					var gradTrianglePrefab = Resources.Load ("Prefabs/triangle grad") as GameObject;
-					object1 = (GameObject)Instantiate (gradTrianglePrefab);
+					object1 = Instantiate (Resources.Load ("Prefabs/triangle grad") as GameObject);
 					object1.GetComponent<objectBehaviour> ().colorDependenyLevel6 = true; 
 					process.GetComponent<GameProcess> ().backgroundG.SetActive (true);
 					object1.GetComponent<objectBehaviour> ().objectFon = 3;
 				} else {
-					object1 = (GameObject)Instantiate (prefab3) as GameObject;
+					object1 = Instantiate (prefab3);
 				}
 
 				currentObject = "triangle";

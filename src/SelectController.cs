@@ -106,10 +106,10 @@ public class SelectController : MonoBehaviour {
 		}
 		for (int i = 1; i < 13; i++) {
 			if (loadLevels[i-1] == 0) {
-				imageZodiacs[i-1].GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_" + i + "_2");
+				imageZodiacs[i-1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_" + i + "_2");
 			} else
 				{
-				imageZodiacs[i-1].GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_" + i + "_1");
+				imageZodiacs[i-1].GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_" + i + "_1");
 				// Progress counts open levels with at least one star; at 12 the endless level
 				// unlocks.
 				if (loadStars[i-1] != 0) {
@@ -119,10 +119,10 @@ public class SelectController : MonoBehaviour {
 		}
 		// The duplicate icon beside level 1 mirrors level 12 so the strip appears to wrap around.
 		if (loadLevels[11] == 0) {
-			imageZodiac12Psevdo.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_12_2");
+			imageZodiac12Psevdo.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_12_2");
 		} else
 		{
-			imageZodiac12Psevdo.GetComponent<SpriteRenderer>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_12_1");
+			imageZodiac12Psevdo.GetComponent<SpriteRenderer>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_12_1");
 		}
 		if (progress == 12) {
 			PlayerPrefs.SetInt("13unlocked", 1);
@@ -181,12 +181,12 @@ public class SelectController : MonoBehaviour {
 		float progressScale =(float) progress / 12;
 		progressBar.GetComponent<Image>().fillAmount = progressScale;
 		if (progress == 12) {
-			zod13.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_13_1");
+			zod13.GetComponent<Image>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_13_1");
 			prog.SetActive(false);
 			progressBar.GetComponent<Image>().enabled = false;
 			progressBarBack.GetComponent<Image>().enabled = false;
 		} else {
-			zod13.GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_13_2");
+			zod13.GetComponent<Image>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/simbols/simb_13_2");
 		}
 	}
 
@@ -477,7 +477,7 @@ public class SelectController : MonoBehaviour {
 				stars[2].transform.localPosition = new Vector3(125f, stars[2].transform.localPosition.y, stars[2].transform.localPosition.z);
 			}
 			stars[i].GetComponent<Image>().enabled = true;
-			stars[i].GetComponent<Image>().sprite = (Sprite)Resources.Load<Sprite> ("Sprites/startscreen/star_2");
+			stars[i].GetComponent<Image>().sprite = Resources.Load<Sprite> ("Sprites/startscreen/star_2");
 		}
 		}
 		
