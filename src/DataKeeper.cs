@@ -6,11 +6,6 @@ using UnityEngine;
 /// </summary>
 public class DataKeeper : MonoBehaviour {
 
-    public DataKeeper()
-    {
-
-    }
-
     /// <summary>
     /// Loaders return 12 values where index i holds level i+1. A level that was never saved reads
     /// as 0.
@@ -20,8 +15,7 @@ public class DataKeeper : MonoBehaviour {
         int[] array = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            string str = "level" + i;
-            array[i - 1] = PlayerPrefs.GetInt(str, 0);
+            array[i - 1] = PlayerPrefs.GetInt("level" + i, 0);
         }
         return array;
     }
@@ -31,8 +25,7 @@ public class DataKeeper : MonoBehaviour {
         int[] array = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            string str = "levelStars" + i;
-            array[i - 1] = PlayerPrefs.GetInt(str, 0);
+            array[i - 1] = PlayerPrefs.GetInt("levelStars" + i, 0);
         }
         return array;
     }
@@ -42,8 +35,7 @@ public class DataKeeper : MonoBehaviour {
         int[] array = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            string str = "levelRecord" + i;
-            array[i - 1] = PlayerPrefs.GetInt(str,0);
+            array[i - 1] = PlayerPrefs.GetInt("levelRecord" + i,0);
         }
         return array;
     }
@@ -53,20 +45,17 @@ public class DataKeeper : MonoBehaviour {
     /// </summary>
     public void SaveOpenLevel(int number)
     {
-        string str = "level" + number;
-        PlayerPrefs.SetInt(str, 1);
+        PlayerPrefs.SetInt("level" + number, 1);
     }
 
     public void SaveStarsCount(int number, int stars)
     {
-        string str = "levelStars" + number;
-        PlayerPrefs.SetInt(str, stars);
+        PlayerPrefs.SetInt("levelStars" + number, stars);
     }
 
     public void SaveLevelRecord(int number, int record)
     {
-        string str = "levelRecord" + number;
-        PlayerPrefs.SetInt(str, record);
+        PlayerPrefs.SetInt("levelRecord" + number, record);
     }
 
     /// <summary>

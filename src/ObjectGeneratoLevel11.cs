@@ -271,8 +271,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
                     Debug.Log("level12win");
-                    int diff = 12;
-                    PlayerPrefs.SetInt("playingLevel", diff);
+                    PlayerPrefs.SetInt("playingLevel", 12);
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)
                     {

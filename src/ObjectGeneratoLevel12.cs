@@ -189,8 +189,7 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
             if (process.GetComponent<GameProcess>().score == figuresMax + 1 && !win && figuresMax == process.GetComponent<GameProcess>().MaxFiguresLevel12)
             {
                 Debug.Log("level12win");
-                int diff = 12;
-                PlayerPrefs.SetInt("playingLevel", diff);
+                PlayerPrefs.SetInt("playingLevel", 12);
                 dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                 PlayerPrefs.SetInt("wasOpened", 1);
                 if (PlayerPrefs.GetInt("diff", 1) == 1)

@@ -279,8 +279,7 @@ public class ObjectGenerator : MonoBehaviour
                     // Score is 12-mode completion: playingLevel is set to 12, level 1 is unlocked,
                     // and stars are stored under levelStars12.
                     Debug.Log ("level12win");
-                    int a1 = 12;
-                    PlayerPrefs.SetInt("playingLevel", a1);
+                    PlayerPrefs.SetInt("playingLevel", 12);
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)
                     {

@@ -232,8 +232,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 if ((process.GetComponent<GameProcess>().score == (figuresMax)) && (win != true))
                 {
                     Debug.Log ("level12win");
-                    int a1 = 12;
-                    PlayerPrefs.SetInt("playingLevel", a1);
+                    PlayerPrefs.SetInt("playingLevel", 12);
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)
                     {

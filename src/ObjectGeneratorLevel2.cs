@@ -224,8 +224,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                     // When buffer13 is 12, a run that reaches figuresMax counts as clearing level
                     // 12. It sets playingLevel to 12 and unlocks level 1.
                     Debug.Log ("level12win");
-                    int a1 = 12;
-                    PlayerPrefs.SetInt("playingLevel", a1);
+                    PlayerPrefs.SetInt("playingLevel", 12);
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)
                     {

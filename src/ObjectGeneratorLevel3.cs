@@ -294,7 +294,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                     PlayerPrefs.SetInt("playingLevel", level);
                     // In this mode the win opens level 1 and records stars under level 12.
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
-                    if (PlayerPrefs.GetInt("levelStars" + 12, 0) == 0)
+                    if (PlayerPrefs.GetInt("levelStars" + level, 0) == 0)
                     {
                         PlayerPrefs.SetInt("wasOpened", 1);
                     }

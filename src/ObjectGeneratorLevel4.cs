@@ -260,7 +260,7 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                     int level = 12;
                     PlayerPrefs.SetInt("playingLevel", level);
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
-                    if (PlayerPrefs.GetInt("levelStars" + 12, 0) == 0)
+                    if (PlayerPrefs.GetInt("levelStars" + level, 0) == 0)
                     {
                         PlayerPrefs.SetInt("wasOpened", 1);
                     }

@@ -253,8 +253,7 @@ public class ObjectGeneratorLevel5 : ObjectGenerator {
 			} else if (process.GetComponent<GameProcess> ().buffer13 == 12) {
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 					Debug.Log ("level12win");
-					int buffer12 = 12;
-					PlayerPrefs.SetInt ("playingLevel", buffer12); //remember level number for returning after relaunch
+					PlayerPrefs.SetInt ("playingLevel", 12); //remember level number for returning after relaunch
 													
 					dataKeeper.GetComponent<DataKeeper> ().SaveOpenLevel (1);
 

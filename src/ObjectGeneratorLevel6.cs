@@ -258,8 +258,7 @@ public class ObjectGeneratorLevel6 : ObjectGenerator {
 				// Saves playingLevel 12 so the game can return to this level after a relaunch.
 				if (process.GetComponent<GameProcess> ().score == figuresMax && !win) {
 					Debug.Log ("level12win");
-					int buffer12 = 12;
-					PlayerPrefs.SetInt ("playingLevel", buffer12); //remember level number for returning after relaunch
+					PlayerPrefs.SetInt ("playingLevel", 12); //remember level number for returning after relaunch
 
 					dataKeeper.GetComponent<DataKeeper> ().SaveOpenLevel (1);
 

@@ -255,8 +255,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
                     Debug.Log("level12win");
-                    int buffer = 12;
-                    PlayerPrefs.SetInt("playingLevel", buffer);
+                    PlayerPrefs.SetInt("playingLevel", 12);
                     // Clearing level 12 reopens level 1 as the next level.
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)

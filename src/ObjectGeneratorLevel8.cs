@@ -244,8 +244,7 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                 if (process.GetComponent<GameProcess>().score == figuresMax && !win)
                 {
                     Debug.Log("level12win");
-                    int buffer = 12;
-                    PlayerPrefs.SetInt("playingLevel", buffer);
+                    PlayerPrefs.SetInt("playingLevel", 12);
 
                     dataKeeper.GetComponent<DataKeeper>().SaveOpenLevel(1);
                     if (PlayerPrefs.GetInt("levelStars12", 0) == 0)

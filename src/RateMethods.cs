@@ -5,11 +5,6 @@ using UnityEngine;
 /// </summary>
 public class RateMethods : MonoBehaviour {
 
-    public RateMethods()
-    {
-
-    }
-
     private void Start()
     {
         if (PlayerPrefs.GetInt("rateDisable", 0) != 0)
