@@ -12,32 +12,32 @@ public class DataKeeper : MonoBehaviour {
     /// </summary>
     public int[] LoadOpenLevels()
     {
-        int[] array = new int[12];
+        int[] openLevels = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            array[i - 1] = PlayerPrefs.GetInt("level" + i, 0);
+            openLevels[i - 1] = PlayerPrefs.GetInt("level" + i, 0);
         }
-        return array;
+        return openLevels;
     }
 
     public int[] LoadStarsCount()
     {
-        int[] array = new int[12];
+        int[] starsCount = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            array[i - 1] = PlayerPrefs.GetInt("levelStars" + i, 0);
+            starsCount[i - 1] = PlayerPrefs.GetInt("levelStars" + i, 0);
         }
-        return array;
+        return starsCount;
     }
 
     public int[] LoadLevelRecord()
     {
-        int[] array = new int[12];
+        int[] records = new int[12];
         for (int i = 1; i < 13; i++)
         {
-            array[i - 1] = PlayerPrefs.GetInt("levelRecord" + i,0);
+            records[i - 1] = PlayerPrefs.GetInt("levelRecord" + i,0);
         }
-        return array;
+        return records;
     }
 
     /// <summary>

@@ -88,7 +88,7 @@ public class GameProcess : MonoBehaviour {
     private System.DateTime dt1;
     private System.DateTime dt11;
     private System.DateTime dt2;
-    private bool gr;
+    private bool modeChosen;
 
     void Start ()
     {
@@ -260,9 +260,9 @@ public class GameProcess : MonoBehaviour {
         
         stateChecker();
 
-        // The gr latch makes this block and the next run only on the first frame that reads the
-        // stored level, so currentLevel is seeded once and not reset every frame.
-        if ((PlayerPrefs.GetInt("playingLevel", 1) == 12) && !gr)
+        // The modeChosen latch makes this block and the next run only on the first frame that
+        // reads the stored level, so currentLevel is seeded once and not reset every frame.
+        if ((PlayerPrefs.GetInt("playingLevel", 1) == 12) && !modeChosen)
         {
             print("12 -> 1");
 
@@ -272,10 +272,10 @@ public class GameProcess : MonoBehaviour {
 
             switchEnable = true;
             currentLevel = 5;
-            gr = true;
+            modeChosen = true;
         }
 
-        if ((PlayerPrefs.GetInt("playingLevel", 1) == 13) && !gr)
+        if ((PlayerPrefs.GetInt("playingLevel", 1) == 13) && !modeChosen)
         {
 
             print("13 -> 1");
@@ -286,7 +286,7 @@ public class GameProcess : MonoBehaviour {
 
             switchEnable13 = true;
             currentLevel = 1;
-            gr = true;
+            modeChosen = true;
         }
 
         if (switchEnable)
@@ -545,7 +545,7 @@ public class GameProcess : MonoBehaviour {
                 {
                     state = "incorrect";
                 }
-                base.gameObject.GetComponent<AudioSource>().Play();
+                gameObject.GetComponent<AudioSource>().Play();
                 correctFixate = true;
                 loseFunction();
                 firstCall = true;
@@ -558,7 +558,7 @@ public class GameProcess : MonoBehaviour {
                 {
                     state = "incorrect";
                 }
-                base.gameObject.GetComponent<AudioSource>().Play();
+                gameObject.GetComponent<AudioSource>().Play();
                 correctFixate = true;
                 loseFunction();
                 firstCall = true;
@@ -571,7 +571,7 @@ public class GameProcess : MonoBehaviour {
                 {
                     state = "incorrect";
                 }
-                base.gameObject.GetComponent<AudioSource>().Play();
+                gameObject.GetComponent<AudioSource>().Play();
                 correctFixate = true;
                 loseFunction();
                 firstCall = true;
@@ -613,7 +613,7 @@ public class GameProcess : MonoBehaviour {
                         {
                             state = "incorrect";
                         }
-                        base.gameObject.GetComponent<AudioSource>().Play();
+                        gameObject.GetComponent<AudioSource>().Play();
                         correctFixate = true;
                         loseFunction();
                         firstCall = true;
@@ -671,7 +671,7 @@ public class GameProcess : MonoBehaviour {
         if (state.Equals("incorrect") && !firstCall)
         {
             print("incorrect called from decision");
-            base.gameObject.GetComponent<AudioSource>().Play();
+            gameObject.GetComponent<AudioSource>().Play();
             loseFunction();
             firstCall = true;   
         }

@@ -101,34 +101,34 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
             }
             launched = true;
 
-            int flag = Random.Range(0, 3);
-            // The rerolls push a repeated shape to the next flag, so the same shape does not come
-            // up twice in a row for these cases.
-            if (flag == 0 && currentObject.Equals("circle"))
+            int rnd = Random.Range(0, 3);
+            // The rerolls push a repeated shape on to the next one, so the same shape does not
+            // come up twice in a row for these cases.
+            if (rnd == 0 && currentObject.Equals("circle"))
             {
-                flag = 1;
+                rnd = 1;
             } // Исключения повтора
-            if (flag == 1 && currentObject.Equals("square"))
+            if (rnd == 1 && currentObject.Equals("square"))
             {
-                flag = 2;
+                rnd = 2;
             } // Исключения повтора
-            if (flag == 2)
+            if (rnd == 2)
             {
                 // Случайное появление ТРЕУГОЛЬНИКА
                 if (allowTriangleApeear == true)
                 {
                     if (currentObject.Equals("triangle"))
                     {
-                        flag = 0;
+                        rnd = 0;
                     }
                     allowTriangleApeear = false;
                 }
                 else
                 {
-                    flag = CircleOrSquare();
+                    rnd = CircleOrSquare();
                 }
             } // Исключения повтора
-            if (flag == 0)
+            if (rnd == 0)
             {
                 // changeRules goes up once per spawn, so the 14th shape and every one after it
                 // uses the level 11 prefabs.
@@ -153,7 +153,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 currentObject = "circle";
             }
 
-            if (flag == 1)
+            if (rnd == 1)
             {
                 if (changeRules > 12)
                 {
@@ -174,7 +174,7 @@ public class ObjectGeneratoLevel11 :ObjectGenerator
                 currentObject = "square";
             }
 
-            if (flag == 2)
+            if (rnd == 2)
             {
                 if (changeRules > 12)
                 {

@@ -58,36 +58,36 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
             }
             launched = true;
 
-            int flag = Random.Range(0, 3);
-            if (flag == 0 && currentObject.Equals("circle"))
+            int rnd = Random.Range(0, 3);
+            if (rnd == 0 && currentObject.Equals("circle"))
             {
-                flag = 1;
+                rnd = 1;
             } // Исключения повтора
-            if (flag == 1 && currentObject.Equals("square"))
+            if (rnd == 1 && currentObject.Equals("square"))
             {
-                flag = 2;
+                rnd = 2;
             } // Исключения повтора
-            if (flag == 2)
+            if (rnd == 2)
             {
                 // Случайное появление ТРЕУГОЛЬНИКА
                 if (allowTriangleApeear == true)
                 {
                     if (currentObject.Equals("triangle"))
                     {
-                        flag = 0;
+                        rnd = 0;
                     }
                     allowTriangleApeear = false;
                 }
                 // A triangle roll is always turned into a circle or a square, because this
                 // level has no triangle branch.
-                if (flag == 2)
+                if (rnd == 2)
                 {
-                    flag = CircleOrSquare();
+                    rnd = CircleOrSquare();
                 }
             } // Исключения повтора
 
 
-            if (flag == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 // The background is compared as Color32, exactly against pure white (color2) or
@@ -107,7 +107,7 @@ public class ObjectGeneratoLevel12 : ObjectGenerator
                 currentObject = "circle";
             }
 
-            if (flag == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 test1 = cam.GetComponent<Camera>().backgroundColor;

@@ -73,16 +73,16 @@ public class ObjectGenerator : MonoBehaviour
     /// </summary>
     protected int CircleOrSquare()
     {
-        int a = Random.Range(0, 2);
-        if ((a == 0) && (currentObject.Equals("circle")))
+        int rnd = Random.Range(0, 2);
+        if ((rnd == 0) && (currentObject.Equals("circle")))
         {
-            a = 1;
+            rnd = 1;
         }
-        if ((a == 1) && (currentObject.Equals("square")))
+        if ((rnd == 1) && (currentObject.Equals("square")))
         {
-            a = 0;
+            rnd = 0;
         }
-        return a;
+        return rnd;
     }
 
     void Start()
@@ -140,18 +140,18 @@ public class ObjectGenerator : MonoBehaviour
                 process.GetComponent<GameProcess>().decision();
             }
             launched = true;
-            int a = Random.Range(0, 2);
+            int rnd = Random.Range(0, 2);
             // While tutgen1 is still "true", the shape type alternates strictly between circle and
             // square, with no repeats.
-            if ((a == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen1", "true").Equals("true")))
+            if ((rnd == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen1", "true").Equals("true")))
             {
-                a = 1;
+                rnd = 1;
             }
-            if ((a == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen1", "true").Equals("true")))
+            if ((rnd == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen1", "true").Equals("true")))
             {
-                a = 0;
+                rnd = 0;
             }
-            if (a == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 test1 = cam.GetComponent<Camera>().backgroundColor;
@@ -168,7 +168,7 @@ public class ObjectGenerator : MonoBehaviour
                 }
                 currentObject = "circle";
             }
-            if (a == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 test1 = cam.GetComponent<Camera>().backgroundColor;

@@ -76,18 +76,18 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 process.GetComponent<GameProcess>().decision();
             }
             launched = true;
-            int a = Random.Range(0, 3);
+            int rnd = Random.Range(0, 3);
             // Circles and squares never repeat back to back. A repeat is pushed onto the next
             // type, so a repeated square becomes a candidate triangle.
-            if ((a == 0) && (currentObject.Equals("circle")))
+            if ((rnd == 0) && (currentObject.Equals("circle")))
             {
-                a = 1;
+                rnd = 1;
             }
-            if ((a == 1) && (currentObject.Equals("square")))
+            if ((rnd == 1) && (currentObject.Equals("square")))
             {
-                a = 2;
+                rnd = 2;
             }
-            if (a == 2)
+            if (rnd == 2)
             {
                 // A triangle candidate is kept only while a chance is available, and the chance is
                 // used up either way. If the previous shape was also a triangle, the candidate
@@ -96,16 +96,16 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 {
                     if (currentObject.Equals("triangle"))
                     {
-                        a = 0;
+                        rnd = 0;
                     }
                     allowTriangleApeear = false;
                 }
                 else
                 {
-                    a = CircleOrSquare();
+                    rnd = CircleOrSquare();
                 }
             }
-            if (a == 0)
+            if (rnd == 0)
             {
                 // Once the rules change, branch 0 loads the prefab named "triangle 10" and branch
                 // 2 loads "square level 10". The names do not match currentObject.
@@ -124,7 +124,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 1;
                 currentObject = "circle";
             }
-            if (a == 1)
+            if (rnd == 1)
             {
                 if (changeRules > 12){
                     object1 = Instantiate(Resources.Load("Prefabs/circle 10")) as GameObject;
@@ -139,7 +139,7 @@ public class ObjectGeneratorLevel10 : ObjectGenerator
                 currentObject = "square";
 
             }
-            if (a == 2)
+            if (rnd == 2)
             {
                 if (changeRules > 12){
                     object1 = Instantiate(Resources.Load("Prefabs/square level 10")) as GameObject;

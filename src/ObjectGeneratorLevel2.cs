@@ -64,16 +64,16 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 process.GetComponent<GameProcess>().decision();
             }
             launched = true;
-            int a = Random.Range(0, 3);
-            if ((a == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
+            int rnd = Random.Range(0, 3);
+            if ((rnd == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
             {
-                a = 1;
+                rnd = 1;
             }
-            if ((a == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
+            if ((rnd == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
             {
-                a = 0;
+                rnd = 0;
             }
-            if (a == 2)
+            if (rnd == 2)
             {
                 if (allowTriangleApeear == true) 
                 {
@@ -81,25 +81,25 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                     {
                         // A triangle directly after a triangle is re-rolled between circle and
                         // square, and the chance is used up either way.
-                        a = Random.Range(0, 2);
+                        rnd = Random.Range(0, 2);
                     }
                     allowTriangleApeear = false;
                 }
                 else
                 {
-                    a = Random.Range(0, 2);
+                    rnd = Random.Range(0, 2);
                 }
             }
             
             // The alternation rule runs again because the re-rolls above may have produced a
             // repeat.
-            if ((a == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
+            if ((rnd == 0) && (currentObject.Equals("circle")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
             {
-                a = 1;
+                rnd = 1;
             }
-            if ((a == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
+            if ((rnd == 1) && (currentObject.Equals("square")) && (PlayerPrefs.GetString("tutgen2", "true").Equals("true")))
             {
-                a = 0;
+                rnd = 0;
             }
             // During the tutorial, triangles are forced on spawns 3, 10 and 17, overriding
             // everything decided before.
@@ -107,10 +107,10 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
             {
                 if(PlayerPrefs.GetString("tutgen2", "true").Equals("true"))
                 {
-                    a = 2;
+                    rnd = 2;
                 }
             }
-            if (a == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 // The black circle is the default, so any background colour other than black or
@@ -128,7 +128,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 }
                 currentObject = "circle";
             }
-            if (a == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 test1 = cam.GetComponent<Camera>().backgroundColor;
@@ -143,7 +143,7 @@ public class ObjectGeneratorLevel2 : ObjectGenerator
                 }
                 currentObject = "square";
             }
-            if (a == 2)
+            if (rnd == 2)
             {
                 // Triangles always keep the prefab's sprite; the background colour is ignored.
                 object1 = Instantiate(prefab3);

@@ -75,32 +75,32 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 process.GetComponent<GameProcess>().decision();
             }
             launched = true;
-            int i = Random.Range(0, 3);
+            int rnd = Random.Range(0, 3);
             // After the rule change, a repeat is pushed along circle, square, triangle. A triangle
             // is kept only while allowed, and taking it uses up the allowance.
             if (changeRules > 10)
             {
-                if (i == 0 && currentObject.Equals("circle"))
+                if (rnd == 0 && currentObject.Equals("circle"))
                 {
-                    i = 1;
+                    rnd = 1;
                 }
-                if (i == 1 && currentObject.Equals("square"))
+                if (rnd == 1 && currentObject.Equals("square"))
                 {
-                    i = 2;
+                    rnd = 2;
                 }
-                if (i == 2)
+                if (rnd == 2)
                 {
                     if (allowTriangleApeear)
                     {
                         if (currentObject.Equals("triangle"))
                         {
-                            i = 0;
+                            rnd = 0;
                         }
                         allowTriangleApeear = false;
                     }
                     else
                     {
-                        i = CircleOrSquare();
+                        rnd = CircleOrSquare();
                     }
                 }
             }
@@ -109,46 +109,46 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 // Before the rule change, a repeated circle and a repeated square swap with each
                 // other. A triangle that is not allowed, or that would repeat, is rerolled to 0 or
                 // 1.
-                if (i == 0 && currentObject.Equals("circle"))
+                if (rnd == 0 && currentObject.Equals("circle"))
                 {
-                    i = 1;
+                    rnd = 1;
                 }
-                if (i == 1 && currentObject.Equals("square"))
+                if (rnd == 1 && currentObject.Equals("square"))
                 {
-                    i = 0;
+                    rnd = 0;
                 }
-                if (i == 2)
+                if (rnd == 2)
                 {
                     if (allowTriangleApeear)
                     {
                         if (currentObject.Equals("triangle"))
                         {
-                            i = Random.Range(0, 2);
+                            rnd = Random.Range(0, 2);
                         }
                     }
                     else
                     {
-                        i = Random.Range(0, 2);
+                        rnd = Random.Range(0, 2);
                     }
                 }
                 // The swap is applied again because the triangle reroll can reproduce the previous
                 // shape.
-                if (i == 0 && currentObject.Equals("circle"))
+                if (rnd == 0 && currentObject.Equals("circle"))
                 {
-                    i = 1;
+                    rnd = 1;
                 }
-                if (i == 1 && currentObject.Equals("square"))
+                if (rnd == 1 && currentObject.Equals("square"))
                 {
-                    i = 0;
+                    rnd = 0;
                 }
                 // On the third spawn of each seven-spawn cycle, a triangle is forced regardless of
                 // the checks above.
                 if (allowCount == 3)
                 {
-                    i = 2;
+                    rnd = 2;
                 }
             }
-            if (i == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 if (changeRules > 10)
@@ -174,7 +174,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 }
                 currentObject = "circle";
             }
-            if (i == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 if (changeRules > 10)
@@ -201,7 +201,7 @@ public class ObjectGeneratorLevel3 : ObjectGenerator
                 }
                 currentObject = "square";
             }
-            if (i == 2)
+            if (rnd == 2)
             {
                 object1 = Instantiate(prefab3);
                 currentObject = "triangle";

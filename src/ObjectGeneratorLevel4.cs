@@ -84,34 +84,34 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                 process.GetComponent<GameProcess>().decision();
             }
             launched = true;
-            int i = Random.Range(0, 3);
+            int rnd = Random.Range(0, 3);
             // A repeat is pushed along circle, square, triangle. A triangle is kept only while
             // allowed, and using it clears the allowance. A disallowed triangle is rerolled to 0
             // or 1.
-            if (i == 0 && currentObject.Equals("circle"))
+            if (rnd == 0 && currentObject.Equals("circle"))
             {
-                i = 1;
+                rnd = 1;
             }
-            if (i == 1 && currentObject.Equals("square"))
+            if (rnd == 1 && currentObject.Equals("square"))
             {
-                i = 2;
+                rnd = 2;
             }
-            if (i == 2)
+            if (rnd == 2)
             {
                 if (allowTriangleApeear)
                 {
                     if (currentObject.Equals("triangle"))
                     {
-                        i = 0;
+                        rnd = 0;
                     }
                     allowTriangleApeear = false;
                 }
                 else
                 {
-                    i = CircleOrSquare();
+                    rnd = CircleOrSquare();
                 }
             }
-            if (i == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 // For the first eleven spawns (0..10), the sprite contrasts with a pure black or
@@ -136,13 +136,13 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                     // The white sprite takes the tint unchanged. futureColor is set to the same
                     // palette entry as the renderer colour.
                     object1.GetComponent<SpriteRenderer>().sprite = circleWhite;
-                    int j = Random.Range(0, 7);
-                    object1.GetComponent<SpriteRenderer>().color = colors[j];
-                    object1.GetComponent<objectBehaviour>().futureColor = colors[j];
+                    int rndColor = Random.Range(0, 7);
+                    object1.GetComponent<SpriteRenderer>().color = colors[rndColor];
+                    object1.GetComponent<objectBehaviour>().futureColor = colors[rndColor];
                 }
                 currentObject = "circle";
             }
-            if (i == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 if (changeRules <= 10)
@@ -165,13 +165,13 @@ public class ObjectGeneratorLevel4 : ObjectGenerator
                     // Squares get the same random tint as circles, with the renderer colour and
                     // futureColor kept equal.
                     object1.GetComponent<SpriteRenderer>().sprite = squareWhite;
-                    int j = Random.Range(0, 7);
-                    object1.GetComponent<SpriteRenderer>().color = colors[j];
-                    object1.GetComponent<objectBehaviour>().futureColor = colors[j];
+                    int rndColor = Random.Range(0, 7);
+                    object1.GetComponent<SpriteRenderer>().color = colors[rndColor];
+                    object1.GetComponent<objectBehaviour>().futureColor = colors[rndColor];
                 }
                 currentObject = "square";
             }
-            if (i == 2)
+            if (rnd == 2)
             {
                 object1 = Instantiate(prefab3);
                 currentObject = "triangle";

@@ -102,28 +102,28 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
             // A shape is never picked twice in a row. A repeated circle becomes a square, and a
             // repeated square becomes a triangle. The triangle branch below then either uses its
             // one allowed triangle or re-rolls between circle and square.
-            int j = UnityEngine.Random.Range(0, 3);
-            if (j == 0 && currentObject.Equals("circle"))
-                j = 1;
-            if (j == 1 && currentObject.Equals("square"))
-                j = 2;
+            int rnd = UnityEngine.Random.Range(0, 3);
+            if (rnd == 0 && currentObject.Equals("circle"))
+                rnd = 1;
+            if (rnd == 1 && currentObject.Equals("square"))
+                rnd = 2;
 
-            if (j == 2)
+            if (rnd == 2)
             {
                 if (allowTriangleApeear)
                 {
                     // A triangle after a triangle turns into a circle, and the allowance is still
                     // used up.
                     if (currentObject.Equals("triangle"))
-                         j = 0;
+                         rnd = 0;
                     allowTriangleApeear = false;
                 }
                 else
-                    j = CircleOrSquare();
+                    rnd = CircleOrSquare();
             }
 
 
-            if (j == 0)
+            if (rnd == 0)
             {
                 object1 = Instantiate(prefab1);
                 object1.GetComponent<objectBehaviour>().colorDependenyLevel6 = true;
@@ -139,7 +139,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 1;
                 currentObject = "circle";
             }
-            if (j == 1)
+            if (rnd == 1)
             {
                 object1 = Instantiate(prefab2);
                 object1.GetComponent<objectBehaviour>().colorDependenyLevel6 = true;
@@ -153,7 +153,7 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 2;
                 currentObject = "square";
             }
-            if (j == 2)
+            if (rnd == 2)
             {
                 object1 = Instantiate(prefab3);
                 object1.GetComponent<objectBehaviour>().colorDependenyLevel6 = true;

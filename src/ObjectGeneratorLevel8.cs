@@ -94,26 +94,26 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
 
             // Same non-repeating pick as level 7. A triangle is allowed only once per allowance,
             // and otherwise the roll is redone between circle and square.
-            int j = UnityEngine.Random.Range(0, 3);
-            if (j == 0 && currentObject.Equals("circle"))
-                j = 1;
-            if (j == 1 && currentObject.Equals("square"))
-                j = 2;
+            int rnd = UnityEngine.Random.Range(0, 3);
+            if (rnd == 0 && currentObject.Equals("circle"))
+                rnd = 1;
+            if (rnd == 1 && currentObject.Equals("square"))
+                rnd = 2;
 
-            if (j == 2)
+            if (rnd == 2)
             {
                 if (allowTriangleApeear)
                 {
                     if (currentObject.Equals("triangle"))
-                        j = 0;
+                        rnd = 0;
                     allowTriangleApeear = false;
                 }
                 else
-                    j = CircleOrSquare();
+                    rnd = CircleOrSquare();
             }
 
 
-            if (j == 0)
+            if (rnd == 0)
             {
                 if (changeRules > 12)
                 {
@@ -131,7 +131,7 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 1;
                 currentObject = "circle";
             }
-            if (j == 1)
+            if (rnd == 1)
             {
                 if (changeRules > 12)
                 {
@@ -147,7 +147,7 @@ public class ObjectGeneratorLevel8 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 2;
                 currentObject = "square";
             }
-            if (j == 2)
+            if (rnd == 2)
             {
                 if (changeRules > 12)
                 {

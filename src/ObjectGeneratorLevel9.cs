@@ -89,26 +89,26 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
             launched = true;
             // Consecutive shapes never repeat. A triangle needs the allowance, and without it the
             // roll is redone between circle and square.
-            int j = UnityEngine.Random.Range(0, 3);
-            if (j == 0 && currentObject.Equals("circle"))
-                j = 1;
-            if (j == 1 && currentObject.Equals("square"))
-                j = 2;
-            if (j == 2)
+            int rnd = UnityEngine.Random.Range(0, 3);
+            if (rnd == 0 && currentObject.Equals("circle"))
+                rnd = 1;
+            if (rnd == 1 && currentObject.Equals("square"))
+                rnd = 2;
+            if (rnd == 2)
             {
                 if (allowTriangleApeear)
                 {
                     if (currentObject.Equals("triangle"))
-                        j = 0;
+                        rnd = 0;
                     allowTriangleApeear = false;
                 }
                 else
-                    j = CircleOrSquare();
+                    rnd = CircleOrSquare();
             }
             
 
 
-            if (j == 0)
+            if (rnd == 0)
             {
                 // After 12 earlier spawns, circles come as a pair prefab.
                 if (changeRules > 12)
@@ -123,7 +123,7 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 1;
                 currentObject = "circle";
             }
-            if (j == 1)
+            if (rnd == 1)
             {
                 if (changeRules > 12)
                 {
@@ -137,7 +137,7 @@ public class ObjectGeneratorLevel9 : ObjectGenerator
                 object1.GetComponent<objectBehaviour>().objectFon = 2;
                 currentObject = "square";
             }
-            if (j == 2)
+            if (rnd == 2)
             {
                 if (changeRules > 12)
                 {
