@@ -6,7 +6,7 @@ public class LocalizationTests : GameTest
     [Theory]
     [InlineData(SystemLanguage.Russian, "Уровень 1", "Овен")]
     [InlineData(SystemLanguage.English, "Level 1", "Aries")]
-    public void Job6_TextsFollowThePhoneLanguage(SystemLanguage language, string number, string name)
+    public void TextsFollowThePhoneLanguage(SystemLanguage language, string number, string name)
     {
         Launch(language);
         Run("load Select", "wait 0.1");
@@ -16,7 +16,7 @@ public class LocalizationTests : GameTest
     }
 
     [Fact]
-    public void Job6_SpritesFollowThePhoneLanguage()
+    public void SpritesFollowThePhoneLanguage()
     {
         Launch(SystemLanguage.Russian);
         Run("wait 0.1");
@@ -26,7 +26,7 @@ public class LocalizationTests : GameTest
     [Theory]
     [InlineData(SystemLanguage.Russian, "Images/btn_advert_2_ru")]
     [InlineData(SystemLanguage.English, "Images/btn_advert_2_eng")]
-    public void Job6_TheOffersNoButtonIsInThePhoneLanguage(SystemLanguage language, string sprite)
+    public void TheOffersNoButtonIsInThePhoneLanguage(SystemLanguage language, string sprite)
     {
         Launch(language, prefs: Round.NoTutorials);
         Run("load Game", "wait 7");
@@ -34,7 +34,7 @@ public class LocalizationTests : GameTest
     }
 
     [Fact]
-    public void Job6_AMissingKeyGivesAnEmptyText()
+    public void AMissingKeyGivesAnEmptyText()
     {
         Launch();
         Assert.Equal("", Localizator.GetTextValue("no such key"));

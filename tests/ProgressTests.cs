@@ -5,7 +5,7 @@ using Xunit;
 public class ProgressTests : GameTest
 {
     [Fact]
-    public void Job30_ProgressIsSavedAndLoadedAcrossLaunches()
+    public void ProgressIsSavedAndLoadedAcrossLaunches()
     {
         string file = Path.GetTempFileName();
         Launch(file: file);

@@ -5,7 +5,7 @@ using Xunit;
 public class ResultTests : GameTest
 {
     [Fact]
-    public void Job29_TheResultScreenListsTheRecordAndSharesIt()
+    public void TheResultScreenListsTheRecordAndSharesIt()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("record13Level", 42));
         Run("load Result", "wait 0.1");
@@ -24,7 +24,7 @@ public class ResultTests : GameTest
     [InlineData("press Canvas/Home", "Startscreen")]
     [InlineData("press Canvas/Back", "Select")]
     [InlineData("back", "Select")]
-    public void Job29_TheResultScreensButtonsAndBackKeyLeave(string input, string scene)
+    public void TheResultScreensButtonsAndBackKeyLeave(string input, string scene)
     {
         Launch(prefs: () => PlayerPrefs.SetInt("playingLevel", 13));
         Run("load Result", "wait 0.1", input, "wait 1.1");

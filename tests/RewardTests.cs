@@ -13,7 +13,7 @@ public class RewardTests : GameTest
     };
 
     [Fact]
-    public void Job2_FirstLaunchStoresTheDateAndShowsDayOne()
+    public void FirstLaunchStoresTheDateAndShowsDayOne()
     {
         Launch();
         Run("wait 0.1");
@@ -30,7 +30,7 @@ public class RewardTests : GameTest
     [InlineData(5, 6, 4, 2)]
     [InlineData(6, 7, 3, 3)]
     [InlineData(7, 1, 3, 2)]
-    public void Job2_ALaunchOneDayLaterStepsTheDayAndItsReward(int day, int nextDay, int company, int endless)
+    public void ALaunchOneDayLaterStepsTheDayAndItsReward(int day, int nextDay, int company, int endless)
     {
         Launch(prefs: LastLaunch(1, day));
         Run("wait 0.1");
@@ -41,7 +41,7 @@ public class RewardTests : GameTest
     }
 
     [Fact]
-    public void Job2_TwoDaysAwayStartOverAtDayOne()
+    public void TwoDaysAwayStartOverAtDayOne()
     {
         Launch(prefs: LastLaunch(2, 4));
         Run("wait 0.1");

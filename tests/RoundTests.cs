@@ -8,7 +8,7 @@ public class RoundTests : GameTest
     static string TextOf(string path) => Find<Text>(path).text;
 
     [Fact]
-    public void Job15_ACountdownComesBeforeTheFirstFigure()
+    public void ACountdownComesBeforeTheFirstFigure()
     {
         StartRound();
         var shown = new List<string>();
@@ -25,7 +25,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job16_TheAccelerometerAndTheFingerGiveTheGesture()
+    public void TheAccelerometerAndTheFingerGiveTheGesture()
     {
         StartRound();
         Run("wait 1");
@@ -43,7 +43,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job17_RightAnswersScoreUpToTheCapAndAWrongOneEndsTheRound()
+    public void RightAnswersScoreUpToTheCapAndAWrongOneEndsTheRound()
     {
         StartRound();
         Round.Play(player, 3);
@@ -66,7 +66,7 @@ public class RoundTests : GameTest
     [InlineData("triangle", "nothing", false)]
     [InlineData("triangle", "knock", true)]
     [InlineData("triangle", "finger", true)]
-    public void Job17_EachFigureWantsItsOwnGesture(string shape, string gestures, bool wrong)
+    public void EachFigureWantsItsOwnGesture(string shape, string gestures, bool wrong)
     {
         StartRound(2);
         Round.Play(player, until: shape);
@@ -79,7 +79,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job18_AtTheCapTheNextLevelOpensWithAStarAndSelectReturns()
+    public void AtTheCapTheNextLevelOpensWithAStarAndSelectReturns()
     {
         StartRound();
         Round.Play(player, 10);
@@ -96,7 +96,7 @@ public class RoundTests : GameTest
     [InlineData(2, 0, 20, 2)]
     [InlineData(3, 0, 30, 3)]
     [InlineData(1, 2, 10, 2)]
-    public void Job18_TheCapAndTheStarsFollowTheDifficulty(int diff, int stored, int cap, int stars)
+    public void TheCapAndTheStarsFollowTheDifficulty(int diff, int stored, int cap, int stars)
     {
         StartRound(diff: diff, prefs: () => PlayerPrefs.SetInt("levelStars1", stored));
         Run("wait 1");
@@ -109,7 +109,7 @@ public class RoundTests : GameTest
     [Theory]
     [InlineData(4)]
     [InlineData(10)]
-    public void Job18_TheFirstFigureFallsAtTheDifficultysSpeed(int level)
+    public void TheFirstFigureFallsAtTheDifficultysSpeed(int level)
     {
         StartRound(level, diff: 3);
         Run("wait 4.5");
@@ -119,7 +119,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job19_AStoredAttemptBuysAnotherTryWithANewCountdown()
+    public void AStoredAttemptBuysAnotherTryWithANewCountdown()
     {
         StartRound();
         Run("wait 7");
@@ -135,7 +135,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job19_WithNoAttemptLeftAnAdvertBuysTheTry()
+    public void WithNoAttemptLeftAnAdvertBuysTheTry()
     {
         StartRound(prefs: () => PlayerPrefs.SetInt("attemptsInCompany", 0));
         Run("wait 7");
@@ -147,7 +147,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job19_AfterOneTryAWrongAnswerEndsTheRound()
+    public void AfterOneTryAWrongAnswerEndsTheRound()
     {
         StartRound();
         Run("wait 7", "press Canvas/AdsPanel/Yes", "wait 15");
@@ -155,7 +155,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job19_NoReturnsToSelect()
+    public void NoReturnsToSelect()
     {
         StartRound();
         Run("wait 7", "press Canvas/AdsPanel/No", "wait 0.1");
@@ -165,7 +165,7 @@ public class RoundTests : GameTest
     [Theory]
     [InlineData(0, 2)]
     [InlineData(5, 5)]
-    public void Job19_EndlessNoStoresTheRecordAndShowsTheLeaderboard(int stored, int record)
+    public void EndlessNoStoresTheRecordAndShowsTheLeaderboard(int stored, int record)
     {
         StartRound(13, prefs: () => PlayerPrefs.SetInt("record13Level", stored));
         Round.Play(player, 2);
@@ -179,7 +179,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job19_OfflineAWrongAnswerEndsTheRoundAtOnce()
+    public void OfflineAWrongAnswerEndsTheRoundAtOnce()
     {
         StartRound(online: false);
         Run("wait 7");
@@ -190,7 +190,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job20_PauseFreezesTheRoundUntilResume()
+    public void PauseFreezesTheRoundUntilResume()
     {
         StartRound();
         Run("wait 5");
@@ -206,7 +206,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job20_BackStaysPausedUntilTheAdvertCountLetsItLeave()
+    public void BackStaysPausedUntilTheAdvertCountLetsItLeave()
     {
         StartRound();
         Run("wait 5");
@@ -227,7 +227,7 @@ public class RoundTests : GameTest
     [InlineData("press Canvas/Pause", "press Canvas/PausePanel/Restart", "Game")]
     [InlineData("press Canvas/Pause", "press Canvas/PausePanel/Home", "Startscreen 2")]
     [InlineData("wait 0.1", "back", "Select")]
-    public void Job20_RestartHomeAndTheBackKeyLeaveTheRound(string before, string input, string scene)
+    public void RestartHomeAndTheBackKeyLeaveTheRound(string before, string input, string scene)
     {
         StartRound(prefs: () => PlayerPrefs.SetInt("playingLevel", 2));
         Round.Play(player, 1);
@@ -249,7 +249,7 @@ public class RoundTests : GameTest
     [InlineData(9, 15)]
     [InlineData(10, 15)]
     [InlineData(11, 15)]
-    public void Job21_EachLevelPlaysThroughItsRuleChange(int level, int figures)
+    public void EachLevelPlaysThroughItsRuleChange(int level, int figures)
     {
         StartRound(level);
         Round.Play(player, figures);
@@ -259,7 +259,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job21_OnLevelSixEachFigureDiffersFromTheBackgroundItFallsOn()
+    public void OnLevelSixEachFigureDiffersFromTheBackgroundItFallsOn()
     {
         StartRound(6);
         // Under this seed a colour roll lands on the background's colour.
@@ -276,7 +276,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job22_TheMarathonStartsAtLevelFiveAndMovesOnEveryFivePoints()
+    public void TheMarathonStartsAtLevelFiveAndMovesOnEveryFivePoints()
     {
         StartRound(12);
         Run("wait 4.5");
@@ -290,7 +290,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job23_TheEndlessRoundHasItsOwnAttemptsAndMovesOnEveryTwelvePoints()
+    public void TheEndlessRoundHasItsOwnAttemptsAndMovesOnEveryTwelvePoints()
     {
         StartRound(13, prefs: () => PlayerPrefs.SetInt("attemptsInEndless", 4));
         Run("wait 4.5");
@@ -310,7 +310,7 @@ public class RoundTests : GameTest
     [InlineData(7)]
     [InlineData(8)]
     [InlineData(10)]
-    public void Job23_AnEndlessLossKeepsAHigherStoredRecord(int level)
+    public void AnEndlessLossKeepsAHigherStoredRecord(int level)
     {
         StartRound(13, online: false, prefs: () => PlayerPrefs.SetInt("record13Level", 1000));
         Round.Play(player, 12 * (level - 1) + 1);
@@ -324,7 +324,7 @@ public class RoundTests : GameTest
     [Theory]
     [InlineData(12, 35)]
     [InlineData(13, 132)]
-    public void Job22_23_PastLevelElevenTheSwitchWrapsToLevelSeven(int mode, int score)
+    public void PastLevelElevenTheSwitchWrapsToLevelSeven(int mode, int score)
     {
         StartRound(mode);
         Round.Play(player, score - 1);
@@ -335,7 +335,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job24_TheFirstFigureStopsWithItsHintUntilTheRightGesture()
+    public void TheFirstFigureStopsWithItsHintUntilTheRightGesture()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("playingLevel", 1));
         Run("load Game", "wait 13");
@@ -354,7 +354,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job24_AWrongGestureOnTheSquaresHintDoesNotHoldIt()
+    public void AWrongGestureOnTheSquaresHintDoesNotHoldIt()
     {
         Launch(prefs: () =>
         {
@@ -374,7 +374,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job25_ARightAnswerPlaysAClickUnlessSoundIsOff()
+    public void ARightAnswerPlaysAClickUnlessSoundIsOff()
     {
         StartRound();
         Round.Play(player, 1);
@@ -387,7 +387,7 @@ public class RoundTests : GameTest
     }
 
     [Fact]
-    public void Job31_DebugButtonsReleaseTheTutorialsHints()
+    public void DebugButtonsReleaseTheTutorialsHints()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("playingLevel", 1));
         Run("load Game", "wait 13");

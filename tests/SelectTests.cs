@@ -14,7 +14,7 @@ public class SelectTests : GameTest
     };
 
     [Fact]
-    public void Job7_TheSelectScreenShowsTheLastPlayedLevel()
+    public void TheSelectScreenShowsTheLastPlayedLevel()
     {
         OpenSelect(() =>
         {
@@ -37,7 +37,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job7_TwelveStarredLevelsUnlockLevelThirteen()
+    public void TwelveStarredLevelsUnlockLevelThirteen()
     {
         OpenSelect(Open(12, 1));
         string screen = Show();
@@ -47,7 +47,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job8_SwipesAndArrowsStepLevelsAndATapPlaysTheShownLevel()
+    public void SwipesAndArrowsStepLevelsAndATapPlaysTheShownLevel()
     {
         OpenSelect(Open(2));
         Run("wait 1", "swipe 600 640 100 640", "wait 1");
@@ -60,7 +60,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job8_TheArrowsWorkWithoutTheAnalyticsObject()
+    public void TheArrowsWorkWithoutTheAnalyticsObject()
     {
         Launch(prefs: () =>
         {
@@ -73,7 +73,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job25_TheSelectButtonsPlayAClick()
+    public void TheSelectButtonsPlayAClick()
     {
         OpenSelect(Open(2));
         Run("wait 1");
@@ -87,7 +87,7 @@ public class SelectTests : GameTest
     [Theory]
     [InlineData(1, "swipe 100 640 600 640", 12, "38.50")]
     [InlineData(12, "swipe 600 640 100 640", 1, "0.00")]
-    public void Job8_StepsPastEitherEndWrapAround(int from, string swipe, int to, string x)
+    public void StepsPastEitherEndWrapAround(int from, string swipe, int to, string x)
     {
         OpenSelect(() => PlayerPrefs.SetInt("playingLevel", from));
         Run("wait 1", swipe, "wait 1");
@@ -100,7 +100,7 @@ public class SelectTests : GameTest
     [InlineData("tap 360 100", 1)]
     [InlineData("tap 360 1200", 1)]
     [InlineData("tap 360 640", 2)]
-    public void Job8_OnlyATapInTheMiddleOnAnOpenLevelPlays(string tap, int level)
+    public void OnlyATapInTheMiddleOnAnOpenLevelPlays(string tap, int level)
     {
         OpenSelect(() => PlayerPrefs.SetInt("playingLevel", level));
         Run("wait 1", tap, "wait 2.5");
@@ -112,7 +112,7 @@ public class SelectTests : GameTest
     [InlineData(1, "Normal", 2, false)]
     [InlineData(2, "Hard", 3, true)]
     [InlineData(2, "Easy", 1, true)]
-    public void Job9_TheDifficultyPanelStoresTheChoiceAndStarts(int stars, string button, int diff, bool hard)
+    public void TheDifficultyPanelStoresTheChoiceAndStarts(int stars, string button, int diff, bool hard)
     {
         OpenSelect(() => { Open(1, stars)(); PlayerPrefs.SetInt("13unlocked", 1); });
         Run("wait 1", "tap 360 640", "wait 0.1");
@@ -124,7 +124,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job10_TheLockHintComesBeforeTheEndlessLevelStarts()
+    public void TheLockHintComesBeforeTheEndlessLevelStarts()
     {
         OpenSelect();
         Run("press Canvas/ProgresBar", "wait 0.1");
@@ -138,7 +138,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job11_TheRatePromptsYesOpensTheStore()
+    public void TheRatePromptsYesOpensTheStore()
     {
         OpenSelect(() => { Open(3)(); PlayerPrefs.SetInt("RateCounter", 1); });
         Assert.Contains("Canvas/Rater/Text: text \"Rate the application?\"", Show());
@@ -148,7 +148,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job11_TheRatePromptComesEverySecondVisitUntilNo()
+    public void TheRatePromptComesEverySecondVisitUntilNo()
     {
         bool[] shown = new bool[7];
         OpenSelect(Open(3));
@@ -164,7 +164,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job11_NoRatePromptBeforeLevelThreeButTheCounterStillResets()
+    public void NoRatePromptBeforeLevelThreeButTheCounterStillResets()
     {
         OpenSelect(() => PlayerPrefs.SetInt("RateCounter", 1));
         Assert.Null(GameObject.Find("Canvas/Rater"));
@@ -172,7 +172,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job12_TheCongratulationShowsOnceLevelTwelveHasAStar()
+    public void TheCongratulationShowsOnceLevelTwelveHasAStar()
     {
         OpenSelect(() => PlayerPrefs.SetInt("levelStars12", 1));
         Assert.Contains("Canvas/Congrat/Text: text \"Congratulations, you collected 12 stars and opened an endless round\"", Show());
@@ -181,7 +181,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job12_AfterAWinTheViewSlidesToTheNewlyOpenedLevel()
+    public void AfterAWinTheViewSlidesToTheNewlyOpenedLevel()
     {
         OpenSelect(() => { Open(3)(); PlayerPrefs.SetInt("playingLevel", 2); PlayerPrefs.SetInt("wasOpened", 1); });
         Assert.Contains("Canvas/LevelNumber: text \"Level 2\"", Show());
@@ -191,7 +191,7 @@ public class SelectTests : GameTest
     }
 
     [Fact]
-    public void Job13_TheFirstVisitsTutorialTakesTwoTapsThenPlays()
+    public void TheFirstVisitsTutorialTakesTwoTapsThenPlays()
     {
         Launch();
         Run("load Select", "wait 0.1");
@@ -208,7 +208,7 @@ public class SelectTests : GameTest
     [Theory]
     [InlineData("press Canvas/Back")]
     [InlineData("back")]
-    public void Job14_BackLeavesForTheStartScreenOnAnOddAdCount(string back)
+    public void BackLeavesForTheStartScreenOnAnOddAdCount(string back)
     {
         OpenSelect(() => PlayerPrefs.SetInt("playingLevel", 3));
         Run("wait 0.5", back, "wait 0.1");

@@ -5,7 +5,7 @@ using Xunit;
 public class StartScreenTests : GameTest
 {
     [Fact]
-    public void Job1_SoundAndMusicMuteIsRestoredToggledAndSaved()
+    public void SoundAndMusicMuteIsRestoredToggledAndSaved()
     {
         Launch(prefs: () => { PlayerPrefs.SetInt("sound", 0); PlayerPrefs.SetInt("music", 0); });
         Run("wait 0.1");
@@ -24,7 +24,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job1_TheLeaderboardButtonComesWithTheUnlockAndAnimatesOnce()
+    public void TheLeaderboardButtonComesWithTheUnlockAndAnimatesOnce()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("13unlocked", 1));
         Run("wait 0.1");
@@ -36,7 +36,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job3_MenuButtonsOpenTheirPagesAndTheSecondCountedTapShowsAnInterstitial()
+    public void MenuButtonsOpenTheirPagesAndTheSecondCountedTapShowsAnInterstitial()
     {
         Launch();
         string printed = Printed("wait 0.1", "press Canvas/RewardWindow/Accept", "press Canvas/VK", "press Canvas/Cat");
@@ -50,7 +50,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job3_OneCountedTapShowsNoInterstitial()
+    public void OneCountedTapShowsNoInterstitial()
     {
         Launch();
         string printed = Printed("wait 0.1", "press Canvas/Play", "wait 0.1");
@@ -59,7 +59,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job3_TheLeaderboardButtonOpensTheLeaderboard()
+    public void TheLeaderboardButtonOpensTheLeaderboard()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("13unlocked", 1));
         string printed = Printed("wait 0.1", "press Canvas/LeaderBoard");
@@ -68,7 +68,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job4_TheBackKeyQuits()
+    public void TheBackKeyQuits()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("playingLevel", 5));
         string printed = Printed("wait 0.1", "back", "wait 1");
@@ -78,7 +78,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job5_OneMusicPlayerFadesBetweenMenuAndGameTracks()
+    public void OneMusicPlayerFadesBetweenMenuAndGameTracks()
     {
         Launch();
         Run("wait 0.1");
@@ -94,7 +94,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job5_TheTrackSetAlternatesPerLaunch()
+    public void TheTrackSetAlternatesPerLaunch()
     {
         Launch(prefs: () => PlayerPrefs.SetInt("currentAudioTrack", 1));
         Run("wait 0.1");
@@ -103,7 +103,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job16_TiltingThePhoneMovesTheStartScreenParticles()
+    public void TiltingThePhoneMovesTheStartScreenParticles()
     {
         Launch();
         Run("wait 0.1", "accel 0.5 0 -1", "wait 1");
@@ -113,7 +113,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job26_TheBannerLoadsAndAdvertsAlternateBetweenHouseAdsAndInterstitials()
+    public void TheBannerLoadsAndAdvertsAlternateBetweenHouseAdsAndInterstitials()
     {
         OpenSelect(() => PlayerPrefs.SetInt("level2", 1));
         Assert.Contains("Mobile Ads: banner banner-unit-id 320x50 Bottom loaded", Log);
@@ -132,7 +132,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job27_TheReminderIsRescheduledEveryHourTwelveHoursAhead()
+    public void TheReminderIsRescheduledEveryHourTwelveHoursAhead()
     {
         Launch();
         const string reminder = "Notification 1 in 12 h: Geometry Neon Challenge / New victories are waiting for you (1 pending)";
@@ -145,7 +145,7 @@ public class StartScreenTests : GameTest
     }
 
     [Fact]
-    public void Job28_PlayGamesSignsInAtStartAndScoresGoToTheTable()
+    public void PlayGamesSignsInAtStartAndScoresGoToTheTable()
     {
         Launch();
         Run("wait 0.1");
