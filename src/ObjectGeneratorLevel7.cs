@@ -22,16 +22,16 @@ public class ObjectGeneratorLevel7 : ObjectGenerator
     void Start()
     {
         PlayerPrefs.SetInt("MaxFigures", 10);
-		color2 = new Color32 ((byte)255, (byte)255, (byte)255, (byte)255);
-		color1 = new Color32 ((byte)0, (byte)0, (byte)0, (byte)255);
+		color2 = new Color32 (255, 255, 255, 255);
+		color1 = new Color32 (0, 0, 0, 255);
         colors = new Color32[7];
-        colors[0] = new Color32((byte)255, (byte)0, (byte)0, (byte)255);
-        colors[1] = new Color32((byte)255, (byte)69, (byte)0, (byte)255);
-        colors[2] = new Color32((byte)255, (byte)255, (byte)0, (byte)255);
-        colors[3] = new Color32((byte)0, (byte)128, (byte)0, (byte)255);
-        colors[4] = new Color32((byte)0, (byte)255, (byte)255, (byte)255);
-        colors[5] = new Color32((byte)0, (byte)0, (byte)255, (byte)255);
-        colors[6] = new Color32((byte)148, (byte)0, (byte)211, (byte)255);
+        colors[0] = new Color32(255, 0, 0, 255);
+        colors[1] = new Color32(255, 69, 0, 255);
+        colors[2] = new Color32(255, 255, 0, 255);
+        colors[3] = new Color32(0, 128, 0, 255);
+        colors[4] = new Color32(0, 255, 255, 255);
+        colors[5] = new Color32(0, 0, 255, 255);
+        colors[6] = new Color32(148, 0, 211, 255);
         squareWhite = Resources.Load<Sprite>("Sprites/figures 1/1_2_2");
         squareBlack = Resources.Load<Sprite>("Sprites/figures 1/1_2_3");
         circleBlack = Resources.Load<Sprite>("Sprites/figures 1/2_2_3");
